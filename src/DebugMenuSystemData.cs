@@ -1,0 +1,63 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Selects the save slot (0..2), saves its in-use flag, deletes it, or flips the first-boot flag.
+/// </summary>
+public class DebugMenuSystemData : DebugMenuBase
+{
+	private enum eItem {
+		Slot,
+		Save,
+		Delete,
+		FinishFirstBoot,
+		
+		Max,
+	};
+
+	SaveDataMediator saveData_;
+
+	private IEnumerator	Start () {
+		yield return StartCoroutine(onStart((int)eItem.Max, "SystemData"));
+		// Read once without waiting. While null, execute and draw do nothing.
+		saveData_ = SaveDataMediator.Instance;
+	}
+
+	public override void	execute () {
+		if (saveData_ == null) {
+			return ;
+		}
+
+		int ct = saveData_.getSelectSaveSlot();
+		if(varyInt((int)eItem.Slot, ref ct, 1, 0, 2)){
+			saveData_.setSelectSaveSlot(ct);
+		}
+		
+		if(isPressCenterButton((int)eItem.Save)){
+			// ct already holds any slot change made earlier in this frame.
+			saveData_.saveSlotUseFlg(ct);
+		}
+		
+		if(isPressCenterButton((int)eItem.Delete)){
+			saveData_.deleteSlot(saveData_.getSelectSaveSlot());
+		}
+		
+		if(isPressCenterButton((int)eItem.FinishFirstBoot)){
+			// Saves the inverse of the stored flag, so each press flips it.
+			saveData_.getSystemData().saveFinishFirstBoot(!saveData_.getSystemData().FinishFirstBoot);
+		}
+	}
+
+	public override void	draw () {
+		if (saveData_ == null) {
+			return ;
+		}
+		int ct = saveData_.getSelectSaveSlot();
+		// USE marks a slot flagged as in use.
+		string temp = (saveData_.isUseSlot(ct)) ? " : USE " : " : ";
+		drawItem( (int)eItem.Slot,  "SelectSlot : " + (ct) + temp);
+		drawItemCenterOnly( (int)eItem.Save,  "Save");
+		drawItemCenterOnly( (int)eItem.Delete,  "Delete");
+		drawItemCenterOnly( (int)eItem.FinishFirstBoot,  "Finish First Boot " + saveData_.getSystemData().FinishFirstBoot);
+	}
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Branches on whether the current mystery's arrive-question flag equals IsArriveQuestion; an unset
+/// branch does nothing.
+/// </summary>
+public class EventArriveQuestionFlagCheck : EventItemBase
+{	
+	public bool IsArriveQuestion = false;
+	public EventItemBase SuccessEvent;
+	public EventItemBase FailureEvent;
+	
+	SaveMysteryEnvData			envData_;			
+	
+	// Use this for initialization
+	void Awake () 
+	{
+		if( SaveDataMediator.Instance )
+		{
+			envData_ = SaveDataMediator.Instance.getCurrentMysteryEnvData();
+			if( envData_ == null )
+			{
+				Debug.LogError("CurrentEnvData NULL !!!");
+			}
+		}
+		
+		if( SuccessEvent == null && FailureEvent == null )
+		{
+			Debug.LogWarning("Not Set Event" + gameObject.name);
+		}
+	}
+	
+    public override IEnumerator play(GameObject obj)
+    {
+		// 成功かどうか
+		bool IsSuccess = true;
+		
+		// envData_ is only set in Awake when save data exists, so this throws if it was missing.
+		if( envData_.IsArriveQuestion != IsArriveQuestion )
+		{
+			IsSuccess = false;
+		}
+		
+		if( IsSuccess )
+		{
+			if( SuccessEvent != null )
+			{
+			    yield return EventPlayer.Instance.StartCoroutine(EventPlayer.Instance.callPlayEvent(this.gameObject, SuccessEvent));
+			}
+		}
+		else
+		{
+			if( FailureEvent != null )
+			{
+	    		yield return EventPlayer.Instance.StartCoroutine(EventPlayer.Instance.callPlayEvent(this.gameObject, FailureEvent));
+			}
+		}
+	}
+}
