@@ -61,10 +61,9 @@ public class PackageParam{
 		if(!packLanguageList_.ContainsKey(pack_type)){
 			Debug.LogError("Not Contain Package Type = " + pack_type);
 		}
-		// The caller's list reference is replaced by the shared stored list, so changing it
-		// changes this table. An unknown package still logs, then the indexer throws
+		// An unknown package still logs, then the indexer throws
 		// KeyNotFoundException.
-		list = packLanguageList_[pack_type];
+		list.AddRange(packLanguageList_[pack_type]);
 	}
 
 	/*----------------------------------------------------*/

@@ -244,7 +244,7 @@ public class SaveDataMediator : MonoBehaviour
 			
 		}
 
-		return true;
+		return false;
 	}
 	
 	public void buyMystery(int index)

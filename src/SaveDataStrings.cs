@@ -83,6 +83,9 @@ public class SaveDataStrings
 	public const string MarkerLookFlgPrefixName = "MLF";//key is String.  value is int. (bit is marker bit)
 														// (to key add MysteryID and Slot Idx and MarkerID)
 
+	public const string MissFlagPrefixName = "MF";		//key is String.  value is int. (bit is mission flag)
+														// (to key add MysteryID and Slot Idx)
+
 	public static string PaymentDataPrefixName = "PD";// for Payment prefix
 													//   to key add PaymentID 
 	public static string PaymentDataAes = "PD_Aes";// for Payment prefix

@@ -181,8 +181,7 @@ public class Scene {
             string name = mainSceneNameDic_[ eMainScenes.Spot ];
             return "m" + (id + 1).ToString("D3") + "_" + name + sub_id.ToString() + "_" + LanguageParam.getLanguageName(lang);
         }
-        // Uses the current device language, not the lang argument, when sub_id is 0 or less.
-        return getMainSceneName(id, eMainScenes.Spot);
+        return getMainSceneNameByLanguage(id, eMainScenes.Spot, lang);
     }
 
     /*----------------------------------------------------*/

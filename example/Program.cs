@@ -1,0 +1,78 @@
+// The start. Unity would load the game's first scene, create its objects with their inspector values
+// and run the frame loop; here the stand-in engine does that part and no more.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Boot
+{
+	public const int Version = 1;
+	public const int FreeMysteryID = 0;
+	public const int PaidMysteryID = 1;
+
+	// Creates an object with one component the way a scene load does: the inspector values are set
+	// before Awake.
+	public static T Spawn<T>(string name, Action<T> init = null, Transform parent = null) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		go.transform.parent = parent;
+		T component = go.AddComponent<T>();
+		if (init != null) {
+			init(component);
+		}
+		go.SetActive(true);
+		return component;
+	}
+
+	// The objects of the boot scene: one free mystery and one store product that unlocks another.
+	public static void CreateBootObjects(int version = Version, bool debugBuild = true)
+	{
+		if (debugBuild) {
+			Spawn<DebugMenuFactory>("DebugMenuFactory");
+		}
+		Spawn<Global>("Global", global => {
+			global.FreePlayMysteryIDs.Add(FreeMysteryID);
+			Host.SetSerializedField(global, "AndroidPaymentInfo", new List<PaymentInfo> {
+				new PaymentInfo { ProductID = "mystery_002", PlayableMysteryIDs = new int[] { PaidMysteryID } },
+			});
+		});
+		Spawn<SaveDataMediator>("SaveDataMediator", mediator => mediator.Version = version);
+		Spawn<SaveIcon>("SaveIcon");
+		Spawn<EventPlayer>("EventPlayer");
+	}
+
+	// Boots the game and runs frames until its save data is set up.
+	public static SaveDataMediator Start(int version = Version, bool debugBuild = true)
+	{
+		Host.Reset();
+		CreateBootObjects(version, debugBuild);
+		if (!Host.RunUntil(() => SaveDataMediator.Instance != null && SaveDataMediator.Instance.isEndSetup())) {
+			throw new InvalidOperationException("the save data never finished its setup");
+		}
+		return SaveDataMediator.Instance;
+	}
+
+	public static void Main()
+	{
+		SaveDataMediator mediator = Start();
+		mediator.saveSlotUseFlg(0);
+		mediator.getGameData(0).saveDate();
+
+		Console.WriteLine();
+		Console.WriteLine("Booted: Initialized=" + PlayerPrefs.GetInt(SaveDataStrings.Initialized)
+			+ " ver=" + PlayerPrefs.GetInt(SaveDataStrings.verName) + " release up=" + mediator.isReleaseVersionUp());
+		for (int slot = 0; slot < SaveDataMediator.SAVE_SLOT_NUM; slot++) {
+			SaveGameData game = mediator.getGameData(slot);
+			List<int> mysteries = new List<int>();
+			mediator.getMysteryEnvDataKeys(ref mysteries, slot);
+			Console.WriteLine("Slot " + slot + ": used=" + mediator.isUseSlot(slot)
+				+ " mystery=" + game.getSelectMysteryID()
+				+ " saved=" + game.getDateData().getYear() + "/" + game.getDateData().getMonth() + "/" + game.getDateData().getDay()
+				+ " play time=" + game.getPlayTime().getHour() + ":" + game.getPlayTime().getMinute() + ":" + game.getPlayTime().getSecond()
+				+ " mysteries=" + string.Join(",", mysteries));
+		}
+		Console.WriteLine("Mystery " + FreeMysteryID + " playable=" + mediator.isPlayable(FreeMysteryID)
+			+ ", mystery " + PaidMysteryID + " playable=" + mediator.isPlayable(PaidMysteryID));
+	}
+}

@@ -1,0 +1,29 @@
+/// <summary>
+/// The state of the main scene and whether the player is searching for the criminal.
+/// </summary>
+public class MainStateMng
+{
+	static eMainState	state_ = eMainState.Invalid;
+	static bool			isSearchCriminalMode_;
+	
+	public static eMainState getState()
+	{
+		return state_;
+	}
+	
+	public static bool isSearchCriminalMode()
+	{
+		return isSearchCriminalMode_;
+	}
+	
+	public static void setSerchCriminalMode(bool flg)
+	{
+		isSearchCriminalMode_ = flg;
+	}
+	
+	public static void resetState()
+	{
+		state_ = eMainState.Invalid;
+		isSearchCriminalMode_ = false;
+	}
+}

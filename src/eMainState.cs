@@ -1,0 +1,15 @@
+/// <summary>
+/// The state of the game's main scene (MainStateMng).
+/// </summary>
+public enum eMainState
+{
+	Invalid,
+	Title,
+	Prolougue,
+	Prolougue2,
+	Question,
+	Outline,
+	Info,
+	Spot,
+	Battle,
+}
