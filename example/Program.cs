@@ -40,6 +40,31 @@ public static class Boot
 		Spawn<SaveDataMediator>("SaveDataMediator", mediator => mediator.Version = version);
 		Spawn<SaveIcon>("SaveIcon");
 		Spawn<EventPlayer>("EventPlayer");
+		Spawn<BlockAllIcon>("BlockAllIcon");
+		Spawn<CommonSndPlayer>("CommonSndPlayer", player => {
+			player.BGMClips = new AudioClip[] { new AudioClip { name = "bgm_000", length = 60f } };
+			player.SEClips = new AudioClip[5];
+			for (int i = 0; i < player.SEClips.Length; i++) {
+				player.SEClips[i] = new AudioClip { name = "se_" + i.ToString("D3"), length = 0.5f };
+			}
+		});
+		Spawn<TalkResources>("TalkResources");
+		Spawn<SideBanner>("SideBanner");
+	}
+
+	// The data-select screen's button for a new game in the selected slot: it creates the slot, plays
+	// the first-boot events once and changes to the case select.
+	public static UIButton CreateNewGameButton()
+	{
+		EventFlash flash = Spawn<EventFlash>("first_boot_flash", e => e.Flashs = new FlashConfig[] { new FlashConfig() });
+		EventPlayFirstBoot firstBoot = Spawn<EventPlayFirstBoot>("first_boot", e => e.FirstBootEvents = new GameObject[] { flash.gameObject });
+		EventCreateSaveSlot create = Spawn<EventCreateSaveSlot>("create_slot");
+		EventChangeScene change = Spawn<EventChangeScene>("change_scene", e => e.NextScene = eSceneSetter.MysterySelect);
+		EventAutoPlay sequence = Spawn<EventAutoPlay>("new_game", e => e.AutoEvents = new GameObject[] {
+			create.gameObject, firstBoot.gameObject, change.gameObject });
+		UIButton button = sequence.gameObject.AddComponent<UIButton>();
+		button.SetValueChangedDelegate(EventPlayer.Instance.callTouchEvent);
+		return button;
 	}
 
 	// Boots the game and runs frames until its save data is set up.
@@ -53,15 +78,8 @@ public static class Boot
 		return SaveDataMediator.Instance;
 	}
 
-	public static void Main()
+	static void printSlots(SaveDataMediator mediator)
 	{
-		SaveDataMediator mediator = Start();
-		mediator.saveSlotUseFlg(0);
-		mediator.getGameData(0).saveDate();
-
-		Console.WriteLine();
-		Console.WriteLine("Booted: Initialized=" + PlayerPrefs.GetInt(SaveDataStrings.Initialized)
-			+ " ver=" + PlayerPrefs.GetInt(SaveDataStrings.verName) + " release up=" + mediator.isReleaseVersionUp());
 		for (int slot = 0; slot < SaveDataMediator.SAVE_SLOT_NUM; slot++) {
 			SaveGameData game = mediator.getGameData(slot);
 			List<int> mysteries = new List<int>();
@@ -72,7 +90,29 @@ public static class Boot
 				+ " play time=" + game.getPlayTime().getHour() + ":" + game.getPlayTime().getMinute() + ":" + game.getPlayTime().getSecond()
 				+ " mysteries=" + string.Join(",", mysteries));
 		}
+	}
+
+	public static void Main()
+	{
+		SaveDataMediator mediator = Start();
+		Console.WriteLine();
+		Console.WriteLine("Booted: Initialized=" + PlayerPrefs.GetInt(SaveDataStrings.Initialized)
+			+ " ver=" + PlayerPrefs.GetInt(SaveDataStrings.verName) + " release up=" + mediator.isReleaseVersionUp());
+		printSlots(mediator);
 		Console.WriteLine("Mystery " + FreeMysteryID + " playable=" + mediator.isPlayable(FreeMysteryID)
 			+ ", mystery " + PaidMysteryID + " playable=" + mediator.isPlayable(PaidMysteryID));
+
+		Console.WriteLine();
+		Console.WriteLine("Tapping New Game on slot 1 of the data-select screen...");
+		Host.Levels[Scene.getSceneName(eSceneSetter.MysterySelect)] = () => new GameObject("mystery_select");
+		mediator.setSelectSaveSlot(1);
+		UIButton newGame = CreateNewGameButton();
+		Host.RunFrames(1);
+		newGame.Tap();
+		Host.RunUntil(() => Application.loadedLevelName != "");
+		Console.WriteLine();
+		Console.WriteLine("Level loaded: " + Application.loadedLevelName + ", first boot finished="
+			+ mediator.getSystemData().FinishFirstBoot + ", side banner shown=" + SideBanner.Instance.gameObject.activeSelf);
+		printSlots(mediator);
 	}
 }

@@ -7,11 +7,7 @@ using System.Collections;
 public class EventAutoEventsPop : EventItemBase
 {
     public GameObject StackObj;
-    /// <summary>
-    /// Not public, so it stays false unless set elsewhere, and the direct StackObj path is the one
-    /// used.
-    /// </summary>
-    bool UseCache;
+    public bool UseCache;
     public int PopCount;
 
     private MainStartCache cache_;

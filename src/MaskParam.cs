@@ -18,10 +18,10 @@ public class MaskParam	{
     public const float Default_FadeDurationTime = 0.15f;        //!<デフォルトのフェードインアウト時間デフォルト値
 
 	/// <summary>
-	/// Through is 0, so the default value of this enum is Through.
+	/// Invalid is 0, so the default value of this enum is Invalid: no mask change.
 	/// </summary>
 	public enum eSettingType {
-		Through = 0,
+		Invalid = 0,
 		On,
 		Off,
 	}

@@ -189,6 +189,14 @@ namespace UnityEngine
 			get { return loadedLevelName_; }
 		}
 
+		// What the game asked the device to open, for the host to read.
+		public static readonly List<string> OpenedURLs = new List<string>();
+
+		public static void OpenURL(string url)
+		{
+			OpenedURLs.Add(url);
+		}
+
 		// A level loads at the end of the frame: a whole load first destroys every object not kept by
 		// DontDestroyOnLoad, then the host's builder for that level (Host.Levels) creates its objects.
 		public static void LoadLevel(string name)
@@ -218,6 +226,7 @@ namespace UnityEngine
 		internal static void reset()
 		{
 			loadedLevelName_ = "";
+			OpenedURLs.Clear();
 			platform = RuntimePlatform.Android;
 			systemLanguage = SystemLanguage.Japanese;
 		}

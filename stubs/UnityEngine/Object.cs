@@ -97,7 +97,7 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class GameObject : Object
+	public sealed partial class GameObject : Object
 	{
 		internal readonly List<Component> components_ = new List<Component>();
 		internal bool activeSelf_ = true;
@@ -220,7 +220,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Component : Object
+	public partial class Component : Object
 	{
 		internal GameObject gameObject_;
 

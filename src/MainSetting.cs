@@ -1,0 +1,29 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Settings of the main scene: the objects its other parts look up.
+/// </summary>
+public class MainSetting : MonoBehaviour
+{
+	public EventTitleButton TitleIcon;
+	
+	private static MainSetting instance_ = null;
+	
+	// Use this for initialization
+	void Awake()
+	{
+		instance_ = this;
+	}
+	
+	/// <summary>
+	/// The title icon, or null outside the main scene.
+	/// </summary>
+	public static EventTitleButton getTitleIcon()
+	{
+		if(instance_ == null){
+			return null;
+		}
+		return instance_.TitleIcon;
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Channels that sound effects play on.
+/// </summary>
+public enum eSEAudio
+{
+	OneShot1,
+}
