@@ -40,6 +40,10 @@ namespace UnityEngine
 	{
 	}
 
+	public class TextAsset : Object
+	{
+	}
+
 	public class Camera : Behaviour
 	{
 		public float orthographicSize;
