@@ -48,6 +48,7 @@ public static class Boot
 				player.SEClips[i] = new AudioClip { name = "se_" + i.ToString("D3"), length = 0.5f };
 			}
 		});
+		Spawn<MessageResource>("MessageResource");
 		Spawn<TalkResources>("TalkResources");
 		Spawn<SideBanner>("SideBanner");
 	}

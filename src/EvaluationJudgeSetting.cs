@@ -146,6 +146,12 @@ public class EvaluationJudgeSetting : MonoBehaviour
         data.Pro2Collect,
         event_code);
 
+    // ランク判定にも取得確率を渡す
+    if(RankEventObj && RankEventObj.getCacheObj())
+    {
+      RankEventObj.getCacheObj().GetComponent<EventEvaluationRank>().setCollectPercent(collect_percent);
+    }
+
     // セットアップ用に持ってきたデータを返しておく(クリア状態が書き変わったりしてるかもしれないので)
     saveData.resetCurrentMsteryData();
   }

@@ -92,6 +92,14 @@ public class MysterySetting : MainObjBase
                     break;
                 case "lock":            lockObj_ = obj;
                     break;
+                case "rank_c":          rankIcons_[(int)eRank.C - 1] = obj;
+                    break;
+                case "rank_b":          rankIcons_[(int)eRank.B - 1] = obj;
+                    break;
+                case "rank_a":          rankIcons_[(int)eRank.A - 1] = obj;
+                    break;
+                case "rank_aa":         rankIcons_[(int)eRank.AA - 1] = obj;
+                    break;
             }
         }
     }

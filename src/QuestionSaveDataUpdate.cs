@@ -37,7 +37,7 @@ public class QuestionSaveDataUpdate : MonoBehaviour
 			bool isLvUp   = checker.isLvUpQuestion(data.Name, data.Level);
 
 			if(isLvUp){
-				data.setLevel(data.Level++);
+				data.setLevel(data.Level + 1);
 			}
 			// Lock is computed after any level change so it reflects the new level.
 			bool isLock   = ! checker.isUnLockQuestion(data.Name, data.Level);

@@ -8,6 +8,7 @@ public class SpriteText : MonoBehaviour
 	public float characterSize = 1f;
 	public TextAsset font;
 	public Material fontMaterial;
+	public Color color = new Color(1f, 1f, 1f, 1f);
 
 	public string Text
 	{
@@ -19,6 +20,11 @@ public class SpriteText : MonoBehaviour
 	{
 		font = newFont;
 		fontMaterial = newMaterial;
+	}
+
+	public void SetColor(Color newColor)
+	{
+		color = newColor;
 	}
 
 	public void SetCharacterSize(float size)

@@ -39,6 +39,16 @@ public class UIButton : MonoBehaviour, IUIObject
 		changed_ = del;
 	}
 
+	public void AddValueChangedDelegate(EZValueChangedDelegate del)
+	{
+		changed_ += del;
+	}
+
+	public void RemoveValueChangedDelegate(EZValueChangedDelegate del)
+	{
+		changed_ -= del;
+	}
+
 	// A touch reaches only an enabled button on an active object.
 	public void Tap()
 	{

@@ -59,6 +59,33 @@ namespace UnityEngine
 	{
 		static readonly HashSet<KeyCode> down_ = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> held_ = new HashSet<KeyCode>();
+		static bool mouseDown_;
+		static bool mouseUp_;
+
+		public static Vector3 mousePosition;
+
+		// The host presses or releases the mouse (a touch) at a screen point for the next frame.
+		public static void PressMouse(Vector3 position)
+		{
+			mousePosition = position;
+			mouseDown_ = true;
+		}
+
+		public static void ReleaseMouse(Vector3 position)
+		{
+			mousePosition = position;
+			mouseUp_ = true;
+		}
+
+		public static bool GetMouseButtonDown(int button)
+		{
+			return button == 0 && mouseDown_;
+		}
+
+		public static bool GetMouseButtonUp(int button)
+		{
+			return button == 0 && mouseUp_;
+		}
 
 		// The host presses a key for the next frame; HoldKey keeps it down until ReleaseKey.
 		public static void PressKey(KeyCode key)
@@ -90,11 +117,12 @@ namespace UnityEngine
 		internal static void endFrame()
 		{
 			down_.Clear();
+			mouseDown_ = mouseUp_ = false;
 		}
 
 		internal static void reset()
 		{
-			down_.Clear();
+			endFrame();
 			held_.Clear();
 		}
 	}
@@ -197,6 +225,13 @@ namespace UnityEngine
 			OpenedURLs.Add(url);
 		}
 
+		public static bool QuitRequested;
+
+		public static void Quit()
+		{
+			QuitRequested = true;
+		}
+
 		// A level loads at the end of the frame: a whole load first destroys every object not kept by
 		// DontDestroyOnLoad, then the host's builder for that level (Host.Levels) creates its objects.
 		public static void LoadLevel(string name)
@@ -227,8 +262,28 @@ namespace UnityEngine
 		{
 			loadedLevelName_ = "";
 			OpenedURLs.Clear();
+			QuitRequested = false;
 			platform = RuntimePlatform.Android;
 			systemLanguage = SystemLanguage.Japanese;
+		}
+	}
+
+	public static class Screen
+	{
+		public static int width = 960;
+		public static int height = 640;
+	}
+
+	// Assets under a Resources folder: text files in the Resources folder beside the game's assembly.
+	public static class Resources
+	{
+		public static Object Load(string path)
+		{
+			string file = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
+			if (!System.IO.File.Exists(file)) {
+				return null;
+			}
+			return new TextAsset { name = path, text = System.IO.File.ReadAllText(file) };
 		}
 	}
 
@@ -307,6 +362,12 @@ namespace UnityEngine
 		public static Vector3 one
 		{
 			get { return new Vector3(1f, 1f, 1f); }
+		}
+
+		public static float Distance(Vector3 a, Vector3 b)
+		{
+			Vector3 d = a - b;
+			return (float)System.Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b)

@@ -42,6 +42,7 @@ namespace UnityEngine
 
 	public class TextAsset : Object
 	{
+		public string text = "";
 	}
 
 	public class Camera : Behaviour
@@ -53,11 +54,30 @@ namespace UnityEngine
 		public float far = 1000f;
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 		public RenderTexture targetTexture;
+
+		// The screen point's world position on an orthographic camera: orthographicSize is half the
+		// screen height in world units.
+		public Ray ScreenPointToRay(Vector3 position)
+		{
+			float unit = 2f * orthographicSize / Screen.height;
+			Vector3 p = transform.position;
+			return new Ray { origin = new Vector3(p.x + (position.x - Screen.width / 2f) * unit, p.y + (position.y - Screen.height / 2f) * unit, p.z) };
+		}
 	}
 
 	public class Renderer : Component
 	{
 		public Material material;
+
+		public Material sharedMaterial
+		{
+			get { return material; }
+			set { material = value; }
+		}
+	}
+
+	public class MeshRenderer : Renderer
+	{
 	}
 
 	// Play marks a clip as playing for its length: the host sets lengths per clip, others take DefaultLength.
@@ -80,6 +100,11 @@ namespace UnityEngine
 		public bool isPlaying
 		{
 			get { return playing_ != null && Time.time < endTime_; }
+		}
+
+		public bool IsPlaying(string clip)
+		{
+			return isPlaying && playing_ == clip;
 		}
 	}
 
@@ -124,6 +149,11 @@ namespace UnityEngine
 		{
 			get { return GetComponent<Animation>(); }
 		}
+
+		public Collider collider
+		{
+			get { return GetComponent<Collider>(); }
+		}
 	}
 
 	public sealed partial class GameObject
@@ -136,6 +166,11 @@ namespace UnityEngine
 		public Animation animation
 		{
 			get { return GetComponent<Animation>(); }
+		}
+
+		public Camera camera
+		{
+			get { return GetComponent<Camera>(); }
 		}
 	}
 }

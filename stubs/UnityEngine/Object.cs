@@ -57,6 +57,12 @@ namespace UnityEngine
 			return name + " (" + GetType().Name + ")";
 		}
 
+		// A copy of an asset such as a material.
+		public static Object Instantiate(Object original)
+		{
+			return (Object)original.MemberwiseClone();
+		}
+
 		public static void Destroy(Object obj)
 		{
 			Host.destroyAtFrameEnd(obj);
@@ -104,6 +110,8 @@ namespace UnityEngine
 		internal bool keepOnLoad_;
 		readonly Transform transform_;
 
+		public int layer;
+
 		public GameObject() : this("New Game Object")
 		{
 		}
@@ -120,6 +128,11 @@ namespace UnityEngine
 		public Transform transform
 		{
 			get { return transform_; }
+		}
+
+		public GameObject gameObject
+		{
+			get { return this; }
 		}
 
 		public bool activeSelf
@@ -470,6 +483,14 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute
 	{
+	}
+
+	[AttributeUsage(AttributeTargets.Method)]
+	public sealed class ContextMenu : Attribute
+	{
+		public ContextMenu(string name)
+		{
+		}
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
