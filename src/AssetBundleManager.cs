@@ -208,7 +208,7 @@ public class AssetBundleManager : MonoBehaviour
             int i = 0;
             if (cache_name_list.Count > 0)
             {
-                for (int j = 0; j < cache_name_list.Count; j++)
+                while (cache_name_list.Count > 0)
                 {
                     AssetBundle asset = null;
                     cache_asset_dic.TryGetValue(cache_name_list[i].ToString(), out asset);
@@ -219,7 +219,6 @@ public class AssetBundleManager : MonoBehaviour
                         asset = null;
                         cache_asset_dic.Remove(cache_name_list[i].ToString());
                         cache_name_list.Remove(cache_name_list[i]);
-                        i++;
                     }
                     else
                     {
