@@ -285,6 +285,11 @@ namespace UnityEngine
 			}
 			return new TextAsset { name = path, text = System.IO.File.ReadAllText(file) };
 		}
+
+		public static AsyncOperation UnloadUnusedAssets()
+		{
+			return new AsyncOperation { isDone_ = true };
+		}
 	}
 
 	public static class SystemInfo
