@@ -29,7 +29,7 @@ public static class Boot
 	public static void CreateBootObjects(int version = Version, bool debugBuild = true)
 	{
 		if (debugBuild) {
-			Spawn<DebugMenuFactory>("DebugMenuFactory");
+			Spawn<DebugMenuFactory>("DebugMenuFactory", factory => factory.gameObject.AddComponent<DebugMenuTrriger>());
 		}
 		Spawn<Global>("Global", global => {
 			global.FreePlayMysteryIDs.Add(FreeMysteryID);
@@ -50,6 +50,8 @@ public static class Boot
 		});
 		Spawn<MessageResource>("MessageResource");
 		Spawn<TalkResources>("TalkResources");
+		Spawn<TalkSetting>("TalkSetting");
+		Spawn<MysteryIDConverter>("MysteryIDConverter", converter => converter.MysteryIDs = new int[] { FreeMysteryID, PaidMysteryID });
 		Spawn<SideBanner>("SideBanner");
 	}
 

@@ -47,9 +47,10 @@ public class BlockAllIcon : MonoBehaviour
 		return refCnt_ > 0;
 	}
 	
-	public int getRefCnt()
+	// As text, as the debug overlay shows it.
+	public string getRefCnt()
 	{
-		return refCnt_;
+		return refCnt_.ToString();
 	}
 	
 	public void resetPos()

@@ -115,14 +115,12 @@ public class DebugBlockAllIcon : MonoBehaviour
 		{
 
 			string str = string.Empty;
-			// The count is shown straight after the label; "NoBlock" has no space, so the two join
-			// together.
 			string count_str = block_.getRefCnt();
 
 			if ( block_.isBlocked() == true ) {
 				str = "Blocking " + count_str;
 			} else {
-				str = "NoBlock" + count_str;
+				str = "NoBlock " + count_str;
 			}
 		
 			if ( block_.isBlocked() == true ) {

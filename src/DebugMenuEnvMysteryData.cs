@@ -64,9 +64,7 @@ public class DebugMenuEnvMysteryData : DebugMenuBase
 		if( mediator )
 		{
 			int mysterySlot = mediator.getSelectSaveSlot();
-            // Looks up the ID read at the start of this frame, so a file number change takes
-            // effect on the next frame.
-            SaveMysteryEnvData data = mediator.getMysteryEnvData( work_select_id, mysterySlot );
+            SaveMysteryEnvData data = mediator.getMysteryEnvData( selectID, mysterySlot );
 			if( data != null )
 			{
 				if(isPressCenterButton( (int)eItem.Apper ) )

@@ -7,6 +7,8 @@ using System.Collections;
 public class MainSetting : MonoBehaviour
 {
 	public EventTitleButton TitleIcon;
+	public CardSetting[] Cards;
+	public Timer StageTimer;
 	
 	private static MainSetting instance_ = null;
 	
@@ -25,5 +27,27 @@ public class MainSetting : MonoBehaviour
 			return null;
 		}
 		return instance_.TitleIcon;
+	}
+	
+	/// <summary>
+	/// The cards of the main scene, or null outside it.
+	/// </summary>
+	public static CardSetting[] getCards()
+	{
+		if(instance_ == null){
+			return null;
+		}
+		return instance_.Cards;
+	}
+	
+	/// <summary>
+	/// The stage's timer, or null outside the main scene.
+	/// </summary>
+	public static Timer getTimer()
+	{
+		if(instance_ == null){
+			return null;
+		}
+		return instance_.StageTimer;
 	}
 }

@@ -11,6 +11,19 @@ public class MainStateMng
 		return state_;
 	}
 	
+	public static void setState(eMainState state)
+	{
+		state_ = state;
+	}
+	
+	/// <summary>
+	/// The name of the main scene's object that holds a state's screen, e.g. "question_top".
+	/// </summary>
+	public static string getTopObjName(eMainState state)
+	{
+		return state.ToString().ToLower() + "_top";
+	}
+	
 	public static bool isSearchCriminalMode()
 	{
 		return isSearchCriminalMode_;

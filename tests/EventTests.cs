@@ -147,7 +147,7 @@ public class EventTests
 		firstBoot = Boot.Spawn<EventPlayFirstBoot>("first boot", e => e.FirstBootEvents = new GameObject[] { url("first boot") }).gameObject;
 		play(firstBoot);
 		Assert.Empty(Application.OpenedURLs);
-		Assert.Equal(0, BlockAllIcon.Instance.getRefCnt());
+		Assert.Equal("0", BlockAllIcon.Instance.getRefCnt());
 	}
 
 	[Fact]

@@ -253,6 +253,14 @@ namespace UnityEngine
 			set { gameObject_.name = value; }
 		}
 
+		// Calls the method of that name on every behaviour of this object, public or private, as Unity does.
+		public void SendMessage(string methodName)
+		{
+			foreach (MonoBehaviour b in GetComponents<MonoBehaviour>()) {
+				Host.send(b, methodName);
+			}
+		}
+
 		public T GetComponent<T>()
 		{
 			foreach (Component c in gameObject_.components_) {

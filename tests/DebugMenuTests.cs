@@ -1,0 +1,213 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Jobs 26-29: the debug menu opened by its corner gesture and read and pressed through the stand-in's
+// GUI, as a person would; the overlays loaded from its pages.
+public class DebugMenuTests
+{
+	SaveDataMediator mediator_;
+
+	public DebugMenuTests()
+	{
+		PlayerPrefs.DeleteAll();
+		MainStateMng.resetState();
+		Fade.setColor(new Color(0f, 0f, 0f, 0f));
+		mediator_ = Boot.Start();
+	}
+
+	// A touch released in the top-left corner (on the menu's title, if open), then one in the top-right.
+	static void gesture()
+	{
+		Input.ReleaseMouse(new Vector3(50f, Screen.height - 10f, 0f));
+		Host.RunFrames(1);
+		Input.ReleaseMouse(new Vector3(Screen.width - 10f, Screen.height - 10f, 0f));
+		Host.RunFrames(2);
+	}
+
+	static List<string> labels()
+	{
+		return GUI.Drawn.Select(c => c.text).ToList();
+	}
+
+	static DrawnControl find(string text)
+	{
+		DrawnControl control = GUI.Drawn.FirstOrDefault(c => c.text.StartsWith(text));
+		Assert.True(control != null, "not drawn: " + text + " in " + string.Join("|", labels()));
+		return control;
+	}
+
+	// A press is drawn in one frame and executed in the next, which draws the result.
+	static void click(DrawnControl control)
+	{
+		GUI.Click(control);
+		Host.RunFrames(2);
+	}
+
+	static void click(string text)
+	{
+		click(find(text));
+	}
+
+	// The left or right step button of the row whose label starts with text, pressed times times.
+	static void step(string text, bool right, int times = 1)
+	{
+		for (int i = 0; i < times; i++) {
+			DrawnControl row = find(text);
+			click(GUI.Drawn.First(c => c.rect.y == row.rect.y && c.text == (right ? ">" : "<")));
+		}
+	}
+
+	[Fact]
+	public void TheCornerGestureOpensTheMenuWhosePagesShowTheirRowsAndChangeWhatTheyName()
+	{
+		SaveTests.SetupMystery(mediator_);
+		Timer timer = Boot.Spawn<Timer>("timer");
+		Boot.Spawn<MainSetting>("main_setting", m => { m.Cards = new[] { Boot.Spawn<CardSetting>("m001_card02") }; m.StageTimer = timer; });
+		Host.RunFrames(1);
+		Assert.Empty(GUI.Drawn);
+		gesture();
+		Assert.Equal("MenuTop", labels()[0]);
+		List<string> pages = labels().Skip(1).ToList();
+		Assert.Contains("Flag", pages);
+		for (int i = 0; i < pages.Count; i++) {
+			click(GUI.Drawn[i + 1]);
+			Assert.Equal(new[] { "Back", pages[i] }, labels().Take(2));
+			click("Back");
+			Assert.Equal("MenuTop", labels()[0]);
+		}
+
+		click("Flag");
+		step("FlagID", true, 3);
+		click("Flg       : False");
+		Assert.Contains("Flg       : True", labels());
+		Assert.Equal(1 << 3, PlayerPrefs.GetInt("F000000000"));
+		click("Back");
+		click(GUI.Drawn.Last(c => c.text == "Card"));
+		step("Owning", true);
+		step("TitleLv", true, 2);
+		Assert.Equal(1 | 2 << 4, PlayerPrefs.GetInt("m001_card02000"));
+		click("Back");
+		click("Timer");
+		step("Limit", false);
+		Assert.Equal(59f, timer.getLimit());
+		click("Back");
+		click("SystemData");
+		mediator_.saveSlotUseFlg(1);
+		step("SelectSlot", true);
+		Assert.Contains("SelectSlot : 1 : USE ", labels());
+		click("Delete");
+		Assert.False(mediator_.isUseSlot(1));
+		Assert.Contains("SelectSlot : 1 : ", labels());
+		gesture();
+		Assert.Empty(GUI.Drawn);
+	}
+
+	static string overlay(string name)
+	{
+		return GameObject.Find(name).GetComponent<SpriteText>().Text;
+	}
+
+	[Fact]
+	public void OverlaysLoadFromTheirPagesInDebugBuildsAndShowTheBlockAndTheRunningEvents()
+	{
+		Host.Levels["block_all_icon"] = () => Boot.Spawn<DebugBlockAllIcon>("BlockAllIcon_dbg", o => o.gameObject.AddComponent<SpriteText>());
+		Host.Levels["event_player"] = () => Boot.Spawn<DebugEventPlayer>("EventPlayer_dbg", o => o.gameObject.AddComponent<SpriteText>());
+		Host.Levels["fps"] = () => new GameObject("FPS");
+		Boot.Spawn<EventOpenURL>("open_support", e => e.URL = "http://localhost/support");
+		gesture();
+		click("BlockAllIcon");
+		click("Load");
+		Host.RunFrames(1);
+		Assert.Equal("NoBlock 0", overlay("BlockAllIcon_dbg"));
+		BlockAllIcon.Instance.block(true);
+		Host.RunFrames(1);
+		Assert.Equal("[#ff8800]Blocking 1\nBlockPosZ [0]", overlay("BlockAllIcon_dbg"));
+		BlockAllIcon.Instance.block(false);
+		Input.PressKey(KeyCode.Z);
+		Host.RunFrames(1);
+		Assert.True(Time.timeScale == 99f && TalkSetting.Instance.DebugTalkAutoSend);
+		Input.PressKey(KeyCode.C);
+		Host.RunFrames(1);
+		Assert.True(Time.timeScale == 1f && !TalkSetting.Instance.DebugTalkAutoSend);
+
+		click("Back");
+		click("EventPlayer");
+		click("Load");
+		Host.RunFrames(1);
+		Assert.Equal("[#ffffff]AutoEvent : Idling\n[#ffffff]EventItem : Idling", overlay("EventPlayer_dbg"));
+		click("open_support");
+		Assert.Equal("[#ffffff]AutoEvent : Idling\n[#ff8800]EventItem : Executing 1", overlay("EventPlayer_dbg"));
+		Assert.Equal(new List<string> { "http://localhost/support" }, Application.OpenedURLs);
+
+		DebugLoadScene loader = Boot.Spawn<DebugLoadScene>("debug_load", l => l.LoadSceneNames = new[] { "fps" });
+		Assert.True(Host.RunUntil(loader.isStarted));
+		Assert.NotNull(GameObject.Find("FPS"));
+
+		Boot.Start(Boot.Version, false);
+		Host.Levels["fps"] = () => new GameObject("FPS");
+		Host.Levels["event_player"] = () => Boot.Spawn<DebugEventPlayer>("EventPlayer_dbg", o => o.gameObject.AddComponent<SpriteText>());
+		loader = Boot.Spawn<DebugLoadScene>("debug_load", l => l.LoadSceneNames = new[] { "fps" });
+		Application.LoadLevelAdditive("event_player");
+		Assert.True(Host.RunUntil(loader.isStarted));
+		Host.RunFrames(1);
+		Assert.Null(GameObject.Find("FPS"));
+		Assert.Null(GameObject.Find("EventPlayer_dbg"));
+	}
+
+	// A page stepping an index over a list that is empty.
+	class EmptyListPage : DebugMenuBase
+	{
+		int index_;
+
+		System.Collections.IEnumerator Start()
+		{
+			yield return StartCoroutine(onStart(1, "EmptyList"));
+		}
+
+		public override void execute()
+		{
+			Assert.False(varyInt(0, ref index_, 1, 0, new int[0].Length - 1));
+		}
+
+		public override void draw()
+		{
+			drawItem(0, "Index : " + index_);
+		}
+	}
+
+	[Fact]
+	public void StepsStayInTheirRangeAndAnEmptyRangeStepsNothing()
+	{
+		Assert.True(Host.RunUntil(Boot.Spawn<SaveMysteryDataSetter>("save_data").isSetup));
+		gesture();
+		click("SystemData");
+		step("SelectSlot", false);
+		Assert.Contains("SelectSlot : 0 : ", labels());
+		step("SelectSlot", true, 3);
+		Assert.Contains("SelectSlot : 2 : ", labels());
+		click("Back");
+		click("Game");
+		step("Time.Scale", true);
+		Assert.Contains("Time.Scale : 1.1", labels());
+		click("Set Time.Scale Max");
+		step("Time.Scale", true);
+		Assert.Equal(99.99999f, Time.timeScale);
+		step("Enable Stop Trigger", false);
+		Assert.True(Global.Instance.EnableStopTrigger);
+		click("Back");
+		DebugMenuTop top = Object.FindObjectOfType(typeof(DebugMenuTop)) as DebugMenuTop;
+		top.getMenus().Add(Boot.Spawn<EmptyListPage>("empty_list", null, top.transform));
+		Host.RunFrames(2);
+		click("EmptyList");
+		step("Index", true);
+		step("Index", false);
+		Assert.Contains("Index : 0", labels());
+		click("Back");
+		click("Mystery Env");
+		step("Focus FileNo", true, 2);
+		Assert.Contains("Focus MysteryID -1", labels());
+		Assert.Contains("No Save Data", labels());
+	}
+}
