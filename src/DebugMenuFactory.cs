@@ -19,6 +19,8 @@ public class DebugMenuFactory : MonoBehaviour
 		typeof(DebugMenuGlobalFlagData),
 		typeof(DebugMenuMarkerFlagData),
 		typeof(DebugMenuMissFlagData),
+		typeof(DebugMenuQuestion),
+		typeof(DebugMenuAllQuestion),
 		typeof(DebugMenuCardData),
 		typeof(DebugMenuAllCard),
 		typeof(DebugMenuMainCard),
@@ -27,9 +29,12 @@ public class DebugMenuFactory : MonoBehaviour
 		typeof(DebugMenuGame),
 		typeof(DebugMenuOption),
 		typeof(DebugMenuReleaseVersion),
+		typeof(DebugMenuPayment),
+		typeof(DebugMenuViewerRoot),
 		typeof(DebugMenuEventPlayer),
 		typeof(DebugMenuBlockAllIcon),
 		typeof(DebugMenuFPS),
+		typeof(DebugMenuShowEvaluationParam),
 		typeof(DebugMenuSample),
 	};
 

@@ -76,14 +76,14 @@ public class DebugMenuQuestion : DebugMenuBase {
 
 		string questionName = questionData_.Name;
 
-		// Clear calls appear, unlock and level up in one step, then writes the Clear value into
-		// both flags.
+		// Clear calls appear, unlock and level up in one step, then shows the question appeared and
+		// unlocked while Clear is on.
 		if( varyBool((int)eItem.Clear, ref isClear_[index_] )) {
 			checker_.debugApearQuestion(questionName);
 			checker_.debugUnLockQuestion(questionName);
 			checker_.debugLvUpQuestion(questionName);
 			questionData_.IsAppear = isClear_[index_];
-			questionData_.IsLock = isClear_[index_];
+			questionData_.IsLock = !isClear_[index_];
 		}
 		if( varyBool((int)eItem.Appear, ref questionData_.IsAppear ) )
 		{

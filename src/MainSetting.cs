@@ -18,6 +18,25 @@ public class MainSetting : MonoBehaviour
 		instance_ = this;
 	}
 	
+	// An event chosen in the debug event viewer plays once the main scene is up: its mystery's save
+	// data is set up from its save-data scene as the viewer asks, then the event is played.
+	IEnumerator Start()
+	{
+		if(!DebugEventViewer.IsPlayEventViewer){
+			yield break;
+		}
+		DebugEventViewer.setup();
+		SaveDataMediator mediator = SaveDataMediator.Instance;
+		yield return Application.LoadLevelAdditiveAsync(Scene.getMainSceneName(mediator.getCurrentSelectMysteryID(), eMainScenes.SaveData));
+		SaveMysteryDataSetter setter = FindObjectOfType(typeof(SaveMysteryDataSetter)) as SaveMysteryDataSetter;
+		while(!setter.isSetup()){
+			yield return null;
+		}
+		yield return EventPlayer.Instance.StartCoroutine(DebugEventViewer.saveSetup());
+		yield return EventPlayer.Instance.StartCoroutine(DebugEventViewer.play());
+		DebugEventViewer.IsPlayEventViewer = false;
+	}
+	
 	/// <summary>
 	/// The title icon, or null outside the main scene.
 	/// </summary>

@@ -493,6 +493,11 @@ namespace UnityEngine
 	{
 	}
 
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class HideInInspector : Attribute
+	{
+	}
+
 	[AttributeUsage(AttributeTargets.Method)]
 	public sealed class ContextMenu : Attribute
 	{
