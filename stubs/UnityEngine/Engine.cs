@@ -234,28 +234,19 @@ namespace UnityEngine
 
 		// A level loads at the end of the frame: a whole load first destroys every object not kept by
 		// DontDestroyOnLoad, then the host's builder for that level (Host.Levels) creates its objects.
-		public static void LoadLevel(string name)
-		{
-			Host.loadLevel(name, false, new AsyncOperation());
-		}
-
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
-			AsyncOperation op = new AsyncOperation();
-			Host.loadLevel(name, false, op);
-			return op;
+			return Host.loadLevel(name, false);
 		}
 
 		public static void LoadLevelAdditive(string name)
 		{
-			Host.loadLevel(name, true, new AsyncOperation());
+			LoadLevelAdditiveAsync(name);
 		}
 
 		public static AsyncOperation LoadLevelAdditiveAsync(string name)
 		{
-			AsyncOperation op = new AsyncOperation();
-			Host.loadLevel(name, true, op);
-			return op;
+			return Host.loadLevel(name, true);
 		}
 
 		internal static void reset()
