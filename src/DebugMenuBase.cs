@@ -145,7 +145,7 @@ public abstract class DebugMenuBase : MonoBehaviour
 
 	/// <summary>
 	/// Steps the value down or up by step on a press of the row's left or right button, kept in
-	/// [min, max]; true when the value changed. An empty range changes nothing.
+	/// [min, max]; true on any such press, even when the value is clamped. An empty range changes nothing.
 	/// </summary>
 	protected bool varyInt(int item, ref int value, int step, int min, int max)
 	{
@@ -162,10 +162,9 @@ public abstract class DebugMenuBase : MonoBehaviour
 		if (max < min || !(items_[item].isPressLeft_ || items_[item].isPressRight_)) {
 			return false;
 		}
-		float old = value;
 		value += items_[item].isPressLeft_ ? -step : step;
 		value = value < min ? min : (value > max ? max : value);
-		return value != old;
+		return true;
 	}
 
 	// Either step button flips the value.

@@ -1,37 +1,37 @@
 /// <summary>
-/// A set of on/off flags kept as byte units of eight flags each; flag 9 is bit 1 of byte 1.
+/// A set of on/off flags kept as int units of 32 flags each; flag 33 is bit 1 of unit 1.
 /// </summary>
 public class Flag
 {
-	byte[] bytes_;
+	int[] units_;
 	
 	public Flag(uint num)
 	{
-		bytes_ = new byte[num];
+		units_ = new int[num];
 	}
 	
 	public void FlagOn(int id)
 	{
-		bytes_[id / 8] |= (byte)(1 << (id % 8));
+		units_[id / 32] |= 1 << (id % 32);
 	}
 	
 	public void FlagOff(int id)
 	{
-		bytes_[id / 8] &= (byte)~(1 << (id % 8));
+		units_[id / 32] &= ~(1 << (id % 32));
 	}
 	
 	public bool isFlagOn(int id)
 	{
-		return (bytes_[id / 8] & (1 << (id % 8))) != 0;
+		return (units_[id / 32] & (1 << (id % 32))) != 0;
 	}
 	
 	public int getByteValue(int idx)
 	{
-		return bytes_[idx];
+		return units_[idx];
 	}
 	
 	public void setByteValue(int idx, int val)
 	{
-		bytes_[idx] = (byte)val;
+		units_[idx] = val;
 	}
 }

@@ -16,11 +16,6 @@ public class Flash
 		color_ = new Color(color.r, color.g, color.b, color_.a);
 	}
 	
-	public static Color getColor()
-	{
-		return color_;
-	}
-	
 	/// <summary>
 	/// Moves the alpha to the given value over time seconds: up when isIn, back down when not.
 	/// </summary>

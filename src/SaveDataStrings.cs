@@ -83,7 +83,7 @@ public class SaveDataStrings
 	public const string MarkerLookFlgPrefixName = "MLF";//key is String.  value is int. (bit is marker bit)
 														// (to key add MysteryID and Slot Idx and MarkerID)
 
-	public const string MissFlagPrefixName = "MF";		//key is String.  value is int. (bit is mission flag)
+	public const string MissFlagPrefixName = "MF";		//key is String.  value is int. (bit is miss flag)
 														// (to key add MysteryID and Slot Idx)
 
 	public static string PaymentDataPrefixName = "PD";// for Payment prefix

@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Sixteen global flag bytes per slot; edits go to tmpFlags and are stored by updateFlagData.
+/// Sixteen global flag units of 32 flags per slot; edits go to tmpFlags and are stored by updateFlagData.
 /// </summary>
 public class SaveGlobalFlagData
 {
@@ -37,7 +37,7 @@ public class SaveGlobalFlagData
 			int tmp_val = tmpFlags.getByteValue(i);
 			int val = flags.getByteValue(i);
 			
-			// Only changed bytes are written, each showing the save icon.
+			// Only changed units are written, each showing the save icon.
 			if(val != tmp_val){
 				Debug.Log("GlobalFlagUpdate!!!!");
 				flags.setByteValue(i, tmp_val);
@@ -71,7 +71,7 @@ public class SaveGlobalFlagData
 			tmpFlags.setByteValue(i, 0);
 		}
 		
-		// Writes only bytes that differ from the in-memory copy, so reset alone may store nothing.
+		// Writes only units that differ from the in-memory copy, so reset alone may store nothing.
 		updateFlagData(slot);
 	}
 }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Play data of the current mystery in the selected slot: state and evaluation counters packed into
-/// bit fields, story, marker and mission flags, questions and cards. Questions and Cards are named on
+/// bit fields, story, marker and miss flags, questions and cards. Questions and Cards are named on
 /// the mystery's save-data scene (SaveMysteryDataSetter). The setters change memory; the update calls
 /// store what changed.
 /// </summary>
@@ -259,9 +259,10 @@ public class SaveMysteryData
 			storeFlag(markerFlags_[id], tmpMarkerFlags_[id], MarkerFlagNum, SaveDataStrings.MarkerLookFlgPrefixName + id.ToString("D5"));
 		}
 	}
+	// The mystery's own markers; one only read through the current ID is not among them.
 	public void getMarkerKeys(ref List<int> keys)
 	{
-		keys.AddRange(markerFlags_.Keys);
+		keys.AddRange(MarkerParamIDs);
 	}
 	public int getTmpMarkerParamID()
 	{
@@ -285,10 +286,10 @@ public class SaveMysteryData
 	const int ChainUseBit			= 7;
 	const int StateUseBit			= 4;
 	
-	// Flag byte units: story flags, mission flags 0 to 95 and each marker's flags 0 to 63.
-	const uint FlagNum			= EventParam.FlagNum / 8;
-	const uint MissFlagNum		= 12;
-	const uint MarkerFlagNum	= 8;
+	// Flag units of 32 flags: story flags, miss flags 0 to 95 and each marker's flags 0 to 63.
+	const uint FlagNum			= EventParam.FlagNum / 32;
+	const uint MissFlagNum		= 3;
+	const uint MarkerFlagNum	= 2;
 	
 	int		mysteryID_ = -1;
 	int		slot_ = -1;
@@ -375,7 +376,7 @@ public class SaveMysteryData
 		}
 	}
 	
-	// Only the byte units that changed are written, as with the global flags.
+	// Only the flag units that changed are written, as with the global flags.
 	void storeFlag(Flag flag, Flag tmpFlag, uint num, string prefix)
 	{
 		for(int i=0; i<num; i++){

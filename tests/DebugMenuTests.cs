@@ -88,6 +88,14 @@ public class DebugMenuTests
 		Assert.Contains("Flg       : True", labels());
 		Assert.Equal(1 << 3, PlayerPrefs.GetInt("F000000000"));
 		click("Back");
+		click("GlobalFlag");
+		click("HighSpeed : False");
+		step("FlagID", true, 3);
+		click("HighSpeed : True");
+		step("FlagID", true);
+		click("Flg       : False");
+		Assert.Contains("FlagID    : 301", labels());
+		click("Back");
 		click(GUI.Drawn.Last(c => c.text == "Card"));
 		step("Owning", true);
 		step("TitleLv", true, 2);
@@ -106,6 +114,13 @@ public class DebugMenuTests
 		Assert.Contains("SelectSlot : 1 : ", labels());
 		gesture();
 		Assert.Empty(GUI.Drawn);
+		Input.PressKey(KeyCode.Menu);
+		Host.RunFrames(2);
+		Assert.Equal("MenuTop", labels()[0]);
+		Input.PressKey(KeyCode.Menu);
+		Host.RunFrames(2);
+		Assert.Empty(GUI.Drawn);
+		Assert.True(Boot.Start().getGameData(0).getGlobalFlag().isFlagOn(301));
 	}
 
 	static string overlay(string name)
@@ -288,30 +303,11 @@ public class DebugMenuTests
 		Assert.Equal(0, mediator_.getSelectSaveSlot());
 	}
 
-	// A page stepping an index over a list that is empty.
-	class EmptyListPage : DebugMenuBase
-	{
-		int index_;
-
-		System.Collections.IEnumerator Start()
-		{
-			yield return StartCoroutine(onStart(1, "EmptyList"));
-		}
-
-		public override void execute()
-		{
-			Assert.False(varyInt(0, ref index_, 1, 0, new int[0].Length - 1));
-		}
-
-		public override void draw()
-		{
-			drawItem(0, "Index : " + index_);
-		}
-	}
-
 	[Fact]
-	public void StepsStayInTheirRangeAndAnEmptyRangeStepsNothing()
+	public void StepsStayInTheirRangeEveryStepPressCountsAndAnEmptyRangeStepsNothing()
 	{
+		// A mystery with no markers: the MarkerFlag page's marker list is empty.
+		Host.RunUntil(Boot.Spawn<SaveMysteryDataSetter>("save_data", s => s.MysteryData.Questions = new[] { new SaveQuestionData { Name = "q01" } }).isSetup);
 		gesture();
 		click("SystemData");
 		step("SelectSlot", false);
@@ -328,13 +324,14 @@ public class DebugMenuTests
 		step("Enable Stop Trigger", false);
 		Assert.True(Global.Instance.EnableStopTrigger);
 		click("Back");
-		DebugMenuTop top = Object.FindObjectOfType(typeof(DebugMenuTop)) as DebugMenuTop;
-		top.getMenus().Add(Boot.Spawn<EmptyListPage>("empty_list", null, top.transform));
-		Host.RunFrames(2);
-		click("EmptyList");
-		step("Index", true);
-		step("Index", false);
-		Assert.Contains("Index : 0", labels());
+		click("MarkerFlag");
+		step("MarkerID", true);
+		step("MarkerID", false);
+		Assert.Contains("MarkerID  : 0", labels());
+		click("Back");
+		click("MysteryData");
+		step("Start State", false);
+		Assert.Contains("Start State Question", labels());
 		click("Back");
 		click("Mystery Env");
 		step("Focus FileNo", true, 2);

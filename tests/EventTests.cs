@@ -220,7 +220,6 @@ public class EventTests
 		float start = Time.time;
 		play(flash.gameObject);
 		Assert.InRange(Time.time - start, 1.2f, 1.4f);
-		Assert.Equal(new Color(1f, 0f, 0f, 0f), Flash.getColor());
 	}
 
 	[Fact]

@@ -84,7 +84,7 @@ public class SaveTests
 	}
 
 	[Fact]
-	public void OnlyChangedGlobalFlagBytesAreWritten()
+	public void OnlyChangedGlobalFlagUnitsAreWritten()
 	{
 		SaveDataMediator mediator = Boot.Start();
 		PlayerPrefs.SetInt("GF00001000", 99);

@@ -15,7 +15,6 @@ public class UIButton : MonoBehaviour, IUIObject
 	public enum CONTROL_STATE
 	{
 		NORMAL,
-		OVER,
 		ACTIVE,
 		DISABLED,
 	}

@@ -45,7 +45,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
 		Tab = 9,
 		Escape = 27,
 		Space = 32,
@@ -58,7 +57,6 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> down_ = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> held_ = new HashSet<KeyCode>();
 		static bool mouseDown_;
 		static bool mouseUp_;
 
@@ -87,21 +85,10 @@ namespace UnityEngine
 			return button == 0 && mouseUp_;
 		}
 
-		// The host presses a key for the next frame; HoldKey keeps it down until ReleaseKey.
+		// The host presses a key for the next frame.
 		public static void PressKey(KeyCode key)
 		{
 			down_.Add(key);
-		}
-
-		public static void HoldKey(KeyCode key)
-		{
-			down_.Add(key);
-			held_.Add(key);
-		}
-
-		public static void ReleaseKey(KeyCode key)
-		{
-			held_.Remove(key);
 		}
 
 		public static bool GetKeyDown(KeyCode key)
@@ -111,19 +98,13 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key)
 		{
-			return down_.Contains(key) || held_.Contains(key);
+			return down_.Contains(key);
 		}
 
 		internal static void endFrame()
 		{
 			down_.Clear();
 			mouseDown_ = mouseUp_ = false;
-		}
-
-		internal static void reset()
-		{
-			endFrame();
-			held_.Clear();
 		}
 	}
 
@@ -175,11 +156,6 @@ namespace UnityEngine
 			prefs_[key] = value;
 		}
 
-		public static void DeleteKey(string key)
-		{
-			prefs_.Remove(key);
-		}
-
 		public static void DeleteAll()
 		{
 			prefs_.Clear();
@@ -188,8 +164,6 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11,
 	}
@@ -384,9 +358,6 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x;
-		public float y;
-		public float z;
 		public float w;
 
 		public static Quaternion identity

@@ -28,7 +28,6 @@ namespace UnityEngine
 	{
 		Skybox = 1,
 		SolidColor = 2,
-		Depth = 3,
 		Nothing = 4,
 	}
 
@@ -140,16 +139,6 @@ namespace UnityEngine
 
 	public partial class Component
 	{
-		public Renderer renderer
-		{
-			get { return GetComponent<Renderer>(); }
-		}
-
-		public Animation animation
-		{
-			get { return GetComponent<Animation>(); }
-		}
-
 		public Collider collider
 		{
 			get { return GetComponent<Collider>(); }

@@ -188,11 +188,6 @@ namespace UnityEngine
 			return transform_.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return transform_.GetComponent(type);
-		}
-
 		public T[] GetComponents<T>()
 		{
 			return transform_.GetComponents<T>();
@@ -271,16 +266,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in gameObject_.components_) {
-				if (type.IsInstanceOfType(c) && !c.destroyed_) {
-					return c;
-				}
-			}
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> found = new List<T>();
@@ -296,11 +281,6 @@ namespace UnityEngine
 		{
 			T[] found = GetComponentsInChildren<T>(false);
 			return found.Length > 0 ? found[0] : default(T);
-		}
-
-		public T[] GetComponentsInChildren<T>()
-		{
-			return GetComponentsInChildren<T>(false);
 		}
 
 		// This object first, then its children depth first.
@@ -431,11 +411,6 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName)
 		{
 			Host.stopCoroutines(this, methodName);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Host.stopCoroutines(this, null);
 		}
 	}
 
