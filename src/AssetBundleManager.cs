@@ -96,7 +96,7 @@ public class AssetBundleManager : MonoBehaviour
                 yield return 0;
             }
 
-            if (www != null)
+            if (www.assetBundle != null)
             {
                 chache_bundle.setChachBundle(bundle_path, www.assetBundle);
                 www.Dispose();
@@ -181,9 +181,7 @@ public class AssetBundleManager : MonoBehaviour
             data = Aes.Encrypt(data);
         }
 
-        // OpenOrCreate does not shorten an existing file, so shorter data leaves old trailing
-        // bytes.
-        System.IO.FileStream output = new System.IO.FileStream(savepath, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
+        System.IO.FileStream output = new System.IO.FileStream(savepath, System.IO.FileMode.Create, System.IO.FileAccess.Write);
         output.Write(data, 0, data.Length);
 
         output.Close();

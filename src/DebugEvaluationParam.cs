@@ -121,8 +121,10 @@ public class DebugEvaluationParam : MonoBehaviour
 	 */
 	void Update()
 	{
-		// Uses saveMedi_ without a null check, so Update relies on Start having found it. It can
-		// run before then, while Start is still waiting.
+		// Update can run while Start is still waiting for the save mediator; it does nothing then.
+		if ( saveMedi_ == null ) {
+			return;
+		}
 		currentMystery = saveMedi_.getCurrentMysteryData();
 
 		if ( Sprite ) {

@@ -71,9 +71,9 @@ public class DebugEventViewer : MonoBehaviour
 				{
 					foreach (EventInfo info in category.Events)
 					{
-						// The key is Name, then Category, then MysteryID run together, e.g. "talk"
-						// with category 2 in mystery 5 gives "talk25".
-						string key = info.Name + info.Category.ToString() + info.MysteryID.ToString();
+						// The key is Name, then Category, then MysteryID, parted by ':', e.g. "talk"
+						// with category 2 in mystery 5 gives "talk:2:5".
+						string key = info.Name + ":" + info.Category.ToString() + ":" + info.MysteryID.ToString();
 						if (eventInfoDic_.ContainsKey(key))
 						{
 							Debug.LogWarning("同事件同カテゴリ内に同じ名前のイベントがあります。 : " + info.Name);

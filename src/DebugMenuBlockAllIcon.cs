@@ -27,12 +27,13 @@ public class DebugMenuBlockAllIcon : DebugMenuBase
 		if( dbgBlockAllIcon == null )
 		{
 			// One button toggles: it loads the overlay scene when no overlay object is found, and
-			// destroys the object otherwise.
+			// destroys the object otherwise. The load completes at the end of the frame, so the
+			// object is looked for on every frame that has none.
 			if( isPressCenterButton((int)eItem.Load) )
 			{
 				Application.LoadLevelAdditive( "block_all_icon" );
-				dbgBlockAllIcon = GameObject.Find( "BlockAllIcon_dbg" );
 			}
+			dbgBlockAllIcon = GameObject.Find( "BlockAllIcon_dbg" );
 		}else{
 			if( isPressCenterButton((int)eItem.Load) )
 			{

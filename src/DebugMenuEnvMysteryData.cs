@@ -55,7 +55,7 @@ public class DebugMenuEnvMysteryData : DebugMenuBase
 		int nWorkFileNo = fileNo;
 		// The file number range starts at -1. A change here maps back to a mystery ID through the
 		// converter.
-		if( varyInt( (int)eItem.FileNo , ref nWorkFileNo , 1 , -1 , 200 ) )
+		if( (converter) && varyInt( (int)eItem.FileNo , ref nWorkFileNo , 1 , -1 , 200 ) )
 		{
 			fileNo = nWorkFileNo;
 			selectID = converter.getMysteryID( fileNo );

@@ -76,9 +76,9 @@ public class DebugMenuViewerCategory : DebugMenuBase
 				DebugEventViewer.CurrentScrollPos = getScrollPos();
 				Debug.Log("PlayEvent : " + info.Name);
 				MainStateMng.resetState();
-				// The lookup key is name, category and mystery ID concatenated. The loop stops
+				// The lookup key is name, category and mystery ID parted by ':'. The loop stops
 				// after one event.
-				playEvent(info.Name + info.Category + info.MysteryID);
+				playEvent(info.Name + ":" + info.Category + ":" + info.MysteryID);
 				break;
 			}
 		}

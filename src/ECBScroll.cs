@@ -111,12 +111,12 @@ public class ECBScroll : MainObjBase
                 yield return EventPlayer.Instance.StartCoroutine(film_.prevItem());
 
                 // Stepping back from the last item re-enables the right arrow; reaching the first
-                // item disables this one.
+                // item disables this one. With two items one step does both.
                 if (film_.getItemIdx() == film_.getItemMax() - 1)
                 {
                     linkBtn_.setEnable(true);
                 }
-                else if (film_.getItemIdx() == film_.getItemMin())
+                if (film_.getItemIdx() == film_.getItemMin())
                 {
                     setEnable(false);
                 }
@@ -126,12 +126,12 @@ public class ECBScroll : MainObjBase
                 yield return EventPlayer.Instance.StartCoroutine(film_.nextItem());
 
                 // Stepping forward from the first item re-enables the left arrow; reaching the
-                // last disables this one.
+                // last disables this one. With two items one step does both.
                 if (film_.getItemIdx() == film_.getItemMax())
                 {
                     setEnable(false);
                 }
-                else if (film_.getItemIdx() == film_.getItemMin() + 1)
+                if (film_.getItemIdx() == film_.getItemMin() + 1)
                 {
                     linkBtn_.setEnable(true);
                 }

@@ -36,7 +36,11 @@ public class EventArriveQuestionFlagCheck : EventItemBase
 		// 成功かどうか
 		bool IsSuccess = true;
 		
-		// envData_ is only set in Awake when save data exists, so this throws if it was missing.
+		// Awake finds no data when the save data is created after this object, so it is read here.
+		if( envData_ == null )
+		{
+			envData_ = SaveDataMediator.Instance.getCurrentMysteryEnvData();
+		}
 		if( envData_.IsArriveQuestion != IsArriveQuestion )
 		{
 			IsSuccess = false;

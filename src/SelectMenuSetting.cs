@@ -53,12 +53,16 @@ public class SelectMenuSetting : MainObjBase
             {
                 if (!selMystery_.isPlaying())
                 {
-                    // Continue is disabled whenever the selected case is not in progress; nothing
-                    // here enables it again.
+                    // Continue is disabled whenever the selected case is not in progress, and
+                    // enabled again for one that is.
                     if (buttons_[(int)eItem.Continue].controlState != UIButton.CONTROL_STATE.DISABLED)
                     {
                         buttons_[(int)eItem.Continue].SetControlState(UIButton.CONTROL_STATE.DISABLED);
                     }
+                }
+                else if (buttons_[(int)eItem.Continue].controlState == UIButton.CONTROL_STATE.DISABLED)
+                {
+                    buttons_[(int)eItem.Continue].SetControlState(UIButton.CONTROL_STATE.NORMAL);
                 }
             }
         }

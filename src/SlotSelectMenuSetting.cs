@@ -34,10 +34,14 @@ public class SlotSelectMenuSetting : MonoBehaviour
       // 連続して値を取得して設定している(見た目でわかるならここで設定してないかも)
       bool isUse = saveData_.getCurrentSlotData().isUse();
       // The state is checked every frame because the current slot can become unused while the menu
-      // is open; the button is only ever disabled here.
+      // is open; the button is disabled for an unused slot and enabled again for a used one.
       if(!isUse)
       {
         deleteBtn_.SetControlState(UIButton.CONTROL_STATE.DISABLED);
+      }
+      else if(deleteBtn_.controlState == UIButton.CONTROL_STATE.DISABLED)
+      {
+        deleteBtn_.SetControlState(UIButton.CONTROL_STATE.NORMAL);
       }
     }
     else

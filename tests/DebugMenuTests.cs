@@ -150,6 +150,9 @@ public class DebugMenuTests
 		Input.PressKey(KeyCode.C);
 		Host.RunFrames(1);
 		Assert.True(Time.timeScale == 1f && !TalkSetting.Instance.DebugTalkAutoSend);
+		click("Unload");
+		Host.RunFrames(1);
+		Assert.Null(GameObject.Find("BlockAllIcon_dbg"));
 
 		click("Back");
 		click("EventPlayer");

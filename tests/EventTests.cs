@@ -102,6 +102,15 @@ public class EventTests
 		});
 		play(appeared.gameObject, unknown.gameObject, onlySuccess.gameObject, arrived.gameObject);
 		Assert.Equal(new List<string> { "appeared", "no data", "not arrived" }, Application.OpenedURLs);
+
+		// A check that wakes before the save data reads it when played.
+		Host.Reset();
+		EventArriveQuestionFlagCheck early = Boot.Spawn<EventArriveQuestionFlagCheck>("early", e => e.FailureEvent = url("not arrived early").GetComponent<EventItemBase>());
+		Boot.CreateBootObjects();
+		Assert.True(Host.RunUntil(() => SaveDataMediator.Instance != null && SaveDataMediator.Instance.isEndSetup()));
+		SaveDataMediator.Instance.getCurrentMysteryEnvData().setArriveQuestionFlg(true);
+		play(early.gameObject);
+		Assert.Equal(new List<string> { "not arrived early" }, Application.OpenedURLs);
 	}
 
 	[Fact]

@@ -109,6 +109,9 @@ public class ScreenTests
 		Host.RunFrames(5);
 		Assert.True(EventPlayer.Instance.isPlaying());
 		Assert.Equal(UIButton.CONTROL_STATE.DISABLED, menu.transform.FindChild("select_menu_04").GetComponent<UIButton>().controlState);
+		mediator_.saveSlotUseFlg(0);
+		Host.RunFrames(1);
+		Assert.Equal(UIButton.CONTROL_STATE.NORMAL, menu.transform.FindChild("select_menu_04").GetComponent<UIButton>().controlState);
 
 		window.transform.FindChild("ok").GetComponent<UIButton>().Tap();
 		Assert.True(Host.RunUntil(() => !EventPlayer.Instance.isPlaying()));
@@ -180,6 +183,9 @@ public class ScreenTests
 		menu.gameObject.SetActive(true);
 		Host.RunFrames(1);
 		Assert.Equal(UIButton.CONTROL_STATE.DISABLED, menu.transform.FindChild("select_menu_03").GetComponent<UIButton>().controlState);
+		menu.setSelectMystery(free);
+		Host.RunFrames(1);
+		Assert.Equal(UIButton.CONTROL_STATE.NORMAL, menu.transform.FindChild("select_menu_03").GetComponent<UIButton>().controlState);
 		tap(menu.transform.FindChild("select_menu_02").GetComponent<UIButton>());
 		Assert.Equal(Boot.PaidMysteryID, mediator_.getCurrentSelectMysteryID());
 	}
@@ -227,26 +233,35 @@ public class ScreenTests
 		Assert.True(marker.isPlayingAnimation(QuestionSetting.AnimeType.Touch));
 	}
 
-	[Fact]
-	public void TheFilmArrowsStepTheCaptionAndTheCounterAndStopAtTheEnds()
+	// A film of items - 2 usable items between its left and right arrows; returns the film.
+	static OperateFilm film(int items, out DrawNumberFraction counter, out UIButton leftButton, out UIButton rightButton)
 	{
 		UIScrollList list = Boot.Spawn<UIScrollList>("list", l => {
-			l.sceneItems = new GameObject[5];
-			for (int i = 0; i < 5; i++) {
+			l.sceneItems = new GameObject[items];
+			for (int i = 0; i < items; i++) {
 				l.sceneItems[i] = add<UIListItemContainer>(l, "film_0" + i).gameObject;
 			}
 		});
 		OperateFilm film = Boot.Spawn<OperateFilm>("film", f => { f.List = list; add<SpriteText>(f, "caption"); });
-		DrawNumberFraction counter = Boot.Spawn<DrawNumberFraction>("counter", d => d.gameObject.AddComponent<SpriteText>());
+		DrawNumberFraction number = counter = Boot.Spawn<DrawNumberFraction>("counter", d => d.gameObject.AddComponent<SpriteText>());
 		ECBScroll left = null;
-		ECBScroll right = Boot.Spawn<ECBScroll>("right", e => { e.Button = ECBScroll.eButton.Right; e.TargetList = film.gameObject; e.CurrentNumberText = counter; });
-		left = Boot.Spawn<ECBScroll>("left", e => { e.TargetList = film.gameObject; e.LinkObj = right.gameObject; e.CurrentNumberText = counter; });
+		ECBScroll right = Boot.Spawn<ECBScroll>("right", e => { e.Button = ECBScroll.eButton.Right; e.TargetList = film.gameObject; e.CurrentNumberText = number; });
+		left = Boot.Spawn<ECBScroll>("left", e => { e.TargetList = film.gameObject; e.LinkObj = right.gameObject; e.CurrentNumberText = number; });
 		right.LinkObj = left.gameObject;
-		UIButton leftButton = left.gameObject.AddComponent<UIButton>();
-		UIButton rightButton = right.gameObject.AddComponent<UIButton>();
+		leftButton = left.gameObject.AddComponent<UIButton>();
+		rightButton = right.gameObject.AddComponent<UIButton>();
 		leftButton.SetValueChangedDelegate(EventPlayer.Instance.callTouchEvent);
 		rightButton.SetValueChangedDelegate(EventPlayer.Instance.callTouchEvent);
 		Assert.True(Host.RunUntil(() => left.isFinishSetup() && right.isFinishSetup()));
+		return film;
+	}
+
+	[Fact]
+	public void TheFilmArrowsStepTheCaptionAndTheCounterAndStopAtTheEnds()
+	{
+		DrawNumberFraction counter;
+		UIButton leftButton, rightButton;
+		OperateFilm film = ScreenTests.film(5, out counter, out leftButton, out rightButton);
 		Assert.Equal("Film 1", text(film, "caption"));
 		Assert.Equal("1/3", counter.GetComponent<SpriteText>().Text);
 		Assert.Equal(UIButton.CONTROL_STATE.DISABLED, leftButton.controlState);
@@ -261,6 +276,13 @@ public class ScreenTests
 		tap(leftButton);
 		Assert.Equal("Film 2", text(film, "caption"));
 		Assert.Equal(UIButton.CONTROL_STATE.NORMAL, rightButton.controlState);
+
+		// With two items each step reaches one end and leaves the other.
+		ScreenTests.film(4, out counter, out leftButton, out rightButton);
+		tap(rightButton);
+		Assert.Equal(new[] { UIButton.CONTROL_STATE.NORMAL, UIButton.CONTROL_STATE.DISABLED }, new[] { leftButton.controlState, rightButton.controlState });
+		tap(leftButton);
+		Assert.Equal(new[] { UIButton.CONTROL_STATE.DISABLED, UIButton.CONTROL_STATE.NORMAL }, new[] { leftButton.controlState, rightButton.controlState });
 	}
 
 	[Fact]
