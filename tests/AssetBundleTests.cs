@@ -4,7 +4,7 @@ using System.IO.Compression;
 using UnityEngine;
 using Xunit;
 
-// Job 30: scenes loaded from asset bundles in the main expansion file.
+// Scenes loaded from asset bundles in the main expansion file.
 public class AssetBundleTests : System.IDisposable
 {
 	readonly AssetBundleManager manager;

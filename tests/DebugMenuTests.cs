@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 26-29: the debug menu opened by its corner gesture and read and pressed through the stand-in's
+// The debug menu opened by its corner gesture and read and pressed through the stand-in's
 // GUI, as a person would: its pages, the overlays they load, the event viewer and the payment page.
 public class DebugMenuTests
 {

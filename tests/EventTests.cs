@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 11-17: event items built as a scene holds them and played by EventPlayer in the frame loop.
+// Event items built as a scene holds them and played by EventPlayer in the frame loop.
 public class EventTests
 {
 	SaveDataMediator mediator_;

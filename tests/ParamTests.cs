@@ -3,7 +3,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8-10: scene names, the debug log wrapper, Aes and Bitmap.
+// Scene names, the debug log wrapper, Aes and Bitmap.
 public class ParamTests
 {
 	[Fact]

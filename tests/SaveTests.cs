@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Jobs 1-7: the save system, booted by the example's start and driven by the stand-in's frame loop.
+// The save system, booted by the example's start and driven by the stand-in's frame loop.
 public class SaveTests
 {
 	public SaveTests()

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 18-25: each screen built as its scene holds it (named children, components, fields) and run in
+// Each screen built as its scene holds it (named children, components, fields) and run in
 // the frame loop.
 public class ScreenTests
 {
