@@ -20,10 +20,10 @@ public class Aes
 	    MemoryStream outStream = new MemoryStream();
 	    outStream.Write(iv, 0, 16);
 	    
-	    var decCryptStream = new CryptoStream(outStream, encryptor, CryptoStreamMode.Write);
-	    decCryptStream.Write(bytes, 0, bytes.Length);
+	    var encCryptStream = new CryptoStream(outStream, encryptor, CryptoStreamMode.Write);
+	    encCryptStream.Write(bytes, 0, bytes.Length);
 	    
-	    decCryptStream.Close();
+	    encCryptStream.Close();
 	    encryptor.Dispose();
 	    outStream.Close();
 		
@@ -44,9 +44,9 @@ public class Aes
 	    aes.IV = iv;
 	    var decryptor = aes.CreateDecryptor();
 	    
-	    var encOutStream = new MemoryStream();
+	    var decOutStream = new MemoryStream();
 	    
-	    var decCryptStream = new CryptoStream(encOutStream, decryptor, CryptoStreamMode.Write);
+	    var decCryptStream = new CryptoStream(decOutStream, decryptor, CryptoStreamMode.Write);
 	    
 	    byte[] readBytes = new byte[1024];
 	    int readSize;
@@ -58,9 +58,9 @@ public class Aes
 	    inStream.Close();
 	    decCryptStream.Close();
 	    decryptor.Dispose();
-	    encOutStream.Close();
+	    decOutStream.Close();
 	
-	    return encOutStream.ToArray();
+	    return decOutStream.ToArray();
 	}
 	
 	private static AesManaged createAes()

@@ -13,7 +13,7 @@ public class AssetBundleManager : MonoBehaviour
     private bool use_aes = false;
 
     private AssetBundleCache chache_bundle = new AssetBundleCache();
-    private string ex;
+    private string bundle_suffix;
 
     private static AssetBundleManager instance_ = null;
     public static AssetBundleManager Instance
@@ -45,13 +45,13 @@ public class AssetBundleManager : MonoBehaviour
         switch (Application.platform)
         {
             case RuntimePlatform.IPhonePlayer:
-                ex = ".iOS";
+                bundle_suffix = ".iOS";
                 break;
             case RuntimePlatform.Android:
-                ex = ".Android";
+                bundle_suffix = ".Android";
                 break;
             default:
-                ex = ".Editor";
+                bundle_suffix = ".Editor";
                 break;
         }
 
@@ -87,10 +87,10 @@ public class AssetBundleManager : MonoBehaviour
             }
 
 
-            Debug.Log("jar:file://" + GooglePlayDownloader.GetMainOBBPath(GooglePlayDownloader.GetExpansionFilePath()) + "!/" + scenename + ex);
+            Debug.Log("jar:file://" + GooglePlayDownloader.GetMainOBBPath(GooglePlayDownloader.GetExpansionFilePath()) + "!/" + scenename + bundle_suffix);
 
             // Version 1 is always passed, so the engine's cache serves one fixed copy per URL.
-            www = WWW.LoadFromCacheOrDownload("jar:file://" + GooglePlayDownloader.GetMainOBBPath(GooglePlayDownloader.GetExpansionFilePath()) + "!/" + scenename + ex, 1);
+            www = WWW.LoadFromCacheOrDownload("jar:file://" + GooglePlayDownloader.GetMainOBBPath(GooglePlayDownloader.GetExpansionFilePath()) + "!/" + scenename + bundle_suffix, 1);
             while (!www.isDone)
             {
                 yield return 0;
@@ -157,16 +157,16 @@ public class AssetBundleManager : MonoBehaviour
     private byte[] loadAssetBundle(string filepath)
     {
         // Reads the whole file into memory and decrypts it when use_aes is set.
-        System.IO.FileStream fileOutput = new System.IO.FileStream(filepath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-        byte[] binaryData = new byte[fileOutput.Length];
-        fileOutput.Read(binaryData, 0, binaryData.Length);
+        System.IO.FileStream fileInput = new System.IO.FileStream(filepath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+        byte[] binaryData = new byte[fileInput.Length];
+        fileInput.Read(binaryData, 0, binaryData.Length);
 
         if (use_aes)
         {
             binaryData = Aes.Decrypt(binaryData);
         }
 
-        fileOutput.Close();
+        fileInput.Close();
 
         return binaryData;
     }

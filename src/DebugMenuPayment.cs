@@ -87,10 +87,10 @@ public class DebugMenuPayment : DebugMenuBase {
 		}
 
 		// Read before the press so the button flips the purchase flag for the selected index.
-		bool flag = systemData_.getPaymentData().isBuy( index_ );
+		bool isBought = systemData_.getPaymentData().isBuy( index_ );
 		if ( isPressCenterButton((int)eItem.Flag) )
 		{
-			if( flag == false ) {
+			if( isBought == false ) {
 				medi_.buyMystery( index_ );
 			} else {
 				medi_.sellMystery( index_ );

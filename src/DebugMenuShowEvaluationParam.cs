@@ -64,10 +64,10 @@ public class DebugMenuShowEvaluationParam : DebugMenuBase {
 
 				// Rechecked because pressing Unload above just destroyed the object.
 				if(bLoaded == true){
-					float	ft = dbgShowEvaluationParam.GetComponent<DebugEvaluationParam>().getSpriteCharaSize();
+					float	charaSize = dbgShowEvaluationParam.GetComponent<DebugEvaluationParam>().getSpriteCharaSize();
 					// Step 1, clamped to 16..64.
-					if(varyFloat ((int)eItem.FontScale, ref ft, 1.0f, 16.0f, 64.0f)){
-						dbgShowEvaluationParam.GetComponent<DebugEvaluationParam>().setSpriteCharaSize(ft);
+					if(varyFloat ((int)eItem.FontScale, ref charaSize, 1.0f, 16.0f, 64.0f)){
+						dbgShowEvaluationParam.GetComponent<DebugEvaluationParam>().setSpriteCharaSize(charaSize);
 					}
 				}
 			}else{

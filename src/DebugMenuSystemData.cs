@@ -28,14 +28,14 @@ public class DebugMenuSystemData : DebugMenuBase
 			return ;
 		}
 
-		int ct = saveData_.getSelectSaveSlot();
-		if(varyInt((int)eItem.Slot, ref ct, 1, 0, 2)){
-			saveData_.setSelectSaveSlot(ct);
+		int slot = saveData_.getSelectSaveSlot();
+		if(varyInt((int)eItem.Slot, ref slot, 1, 0, 2)){
+			saveData_.setSelectSaveSlot(slot);
 		}
 		
 		if(isPressCenterButton((int)eItem.Save)){
-			// ct already holds any slot change made earlier in this frame.
-			saveData_.saveSlotUseFlg(ct);
+			// Holds any slot change made earlier in this frame.
+			saveData_.saveSlotUseFlg(slot);
 		}
 		
 		if(isPressCenterButton((int)eItem.Delete)){
@@ -52,10 +52,10 @@ public class DebugMenuSystemData : DebugMenuBase
 		if (saveData_ == null) {
 			return ;
 		}
-		int ct = saveData_.getSelectSaveSlot();
+		int slot = saveData_.getSelectSaveSlot();
 		// USE marks a slot flagged as in use.
-		string temp = (saveData_.isUseSlot(ct)) ? " : USE " : " : ";
-		drawItem( (int)eItem.Slot,  "SelectSlot : " + (ct) + temp);
+		string useLabel = (saveData_.isUseSlot(slot)) ? " : USE " : " : ";
+		drawItem( (int)eItem.Slot,  "SelectSlot : " + slot + useLabel);
 		drawItemCenterOnly( (int)eItem.Save,  "Save");
 		drawItemCenterOnly( (int)eItem.Delete,  "Delete");
 		drawItemCenterOnly( (int)eItem.FinishFirstBoot,  "Finish First Boot " + saveData_.getSystemData().FinishFirstBoot);

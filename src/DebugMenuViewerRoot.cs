@@ -94,10 +94,10 @@ public class DebugMenuViewerRoot : DebugMenuBase
 		{
 			for (int i = 0; i < root.Mysterys.Count; ++i)
 			{
-				GameObject cate = new GameObject("DebugMenuViewerMystery : " + i);
-				cate.transform.parent = gameObject.transform;
+				GameObject mysteryObj = new GameObject("DebugMenuViewerMystery : " + i);
+				mysteryObj.transform.parent = gameObject.transform;
 
-				DebugMenuViewerMystery menu = cate.AddComponent<DebugMenuViewerMystery>();
+				DebugMenuViewerMystery menu = mysteryObj.AddComponent<DebugMenuViewerMystery>();
 				menu.setName(root.Mysterys[i].Name);
 				menu.setDirectory(root.Mysterys[i]);
 				getMenus().Add(menu);

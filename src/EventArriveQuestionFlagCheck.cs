@@ -34,7 +34,7 @@ public class EventArriveQuestionFlagCheck : EventItemBase
     public override IEnumerator play(GameObject obj)
     {
 		// 成功かどうか
-		bool IsSuccess = true;
+		bool isSuccess = true;
 		
 		// Awake finds no data when the save data is created after this object, so it is read here.
 		if( envData_ == null )
@@ -43,10 +43,10 @@ public class EventArriveQuestionFlagCheck : EventItemBase
 		}
 		if( envData_.IsArriveQuestion != IsArriveQuestion )
 		{
-			IsSuccess = false;
+			isSuccess = false;
 		}
 		
-		if( IsSuccess )
+		if( isSuccess )
 		{
 			if( SuccessEvent != null )
 			{

@@ -93,12 +93,12 @@ public abstract class EventChangeButtonBase : EventItemBase
     {
         // Includes inactive children so hidden parts of the tree are found and activated.
         Transform[] trans_list = res_object.GetComponentsInChildren<Transform>(true);
-        foreach (Transform parent_trans in trans_list)
+        foreach (Transform trans in trans_list)
         {
             // Activates each object before its buttons are enabled.
-            parent_trans.gameObject.SetActiveRecursively(true);
-            UIButton[] button = parent_trans.GetComponents<UIButton>();
-            foreach (UIButton b in button)
+            trans.gameObject.SetActiveRecursively(true);
+            UIButton[] buttons = trans.GetComponents<UIButton>();
+            foreach (UIButton b in buttons)
             {
                 b.controlIsEnabled = true;
             }
@@ -112,11 +112,11 @@ public abstract class EventChangeButtonBase : EventItemBase
     {
         // Only active children are collected, so objects already hidden are left as they are.
         Transform[] trans_list = res_object.GetComponentsInChildren<Transform>();
-        foreach (Transform parent_trans in trans_list)
+        foreach (Transform trans in trans_list)
         {
-            UIButton[] button = parent_trans.GetComponents<UIButton>();
+            UIButton[] buttons = trans.GetComponents<UIButton>();
 
-            foreach (UIButton b in button)
+            foreach (UIButton b in buttons)
             {
                 b.controlIsEnabled = false;
             }
@@ -124,7 +124,7 @@ public abstract class EventChangeButtonBase : EventItemBase
             {
                 // Deactivates after the buttons are disabled, so they stay disabled when shown
                 // again.
-                parent_trans.gameObject.SetActiveRecursively(false);
+                trans.gameObject.SetActiveRecursively(false);
             }
         }
     }
@@ -136,11 +136,11 @@ public abstract class EventChangeButtonBase : EventItemBase
     protected void setActiveBttons(GameObject res_object, bool active)
     {
         Transform[] trans_list = res_object.GetComponentsInChildren<Transform>();
-        foreach (Transform parent_trans in trans_list)
+        foreach (Transform trans in trans_list)
         {
-            UIButton[] button = parent_trans.GetComponents<UIButton>();
+            UIButton[] buttons = trans.GetComponents<UIButton>();
 
-            foreach (UIButton b in button)
+            foreach (UIButton b in buttons)
             {
                 if (active)
                 {

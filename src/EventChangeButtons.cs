@@ -23,7 +23,7 @@ public class EventChangeButtons : EventChangeButtonBase
     /// One object in each list can be skipped, set through setNotHideObj and setNotShowObj.
     /// </summary>
     private GameObject notHideObj_;
-    private GameObject notshowbj_;
+    private GameObject notShowObj_;
 
     //================================================
 
@@ -47,7 +47,7 @@ public class EventChangeButtons : EventChangeButtonBase
                 for (int i = 0; i < ShowObjs.Length; ++i)
                 {
                     if (ShowObjs[i] != null
-                        && ShowObjs[i] != notshowbj_
+                        && ShowObjs[i] != notShowObj_
                         )
                     {
                         GameObject show_obj = ShowObjs[i];
@@ -105,7 +105,7 @@ public class EventChangeButtons : EventChangeButtonBase
                 for (int i = 0; i < ShowObjs.Length; ++i)
                 {
                     if (ShowObjs[i] != null
-                        && ShowObjs[i] != notshowbj_
+                        && ShowObjs[i] != notShowObj_
                         )
                     {
                         GameObject show_obj = ShowObjs[i];
@@ -130,6 +130,6 @@ public class EventChangeButtons : EventChangeButtonBase
 
     public void setNotShowObj(GameObject obj)
     {
-        notshowbj_ = obj;
+        notShowObj_ = obj;
     }
 }

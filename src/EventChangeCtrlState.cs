@@ -39,9 +39,9 @@ public class EventChangeCtrlState : EventChangeButtonBase
             bool isChange = true;
             // Compared after the cache lookup, so excluded objects must be pushed as the resolved
             // object.
-            foreach (GameObject nbtn in notChangeObj_)
+            foreach (GameObject excludedObj in notChangeObj_)
             {
-                if (dest == nbtn)
+                if (dest == excludedObj)
                 {
                     isChange = false;
                     break;
@@ -72,9 +72,9 @@ public class EventChangeCtrlState : EventChangeButtonBase
             }
 
             bool isChange = true;
-            foreach (GameObject nbtn in notChangeObj_)
+            foreach (GameObject excludedObj in notChangeObj_)
             {
-                if (dest == nbtn)
+                if (dest == excludedObj)
                 {
                     isChange = false;
                     break;

@@ -47,9 +47,9 @@ public class MessageResource : MonoBehaviour
 		}
 		commonMessageResource = new Dictionary<int, string>();
 		foreach(string line in data.text.Split('\n')){
-			string[] item = line.TrimEnd('\r').Split(new char[] { '\t' }, 2);
-			if(item.Length == 2){
-				commonMessageResource[int.Parse(item[0])] = item[1];
+			string[] fields = line.TrimEnd('\r').Split(new char[] { '\t' }, 2);
+			if(fields.Length == 2){
+				commonMessageResource[int.Parse(fields[0])] = fields[1];
 			}
 		}
 	}

@@ -145,14 +145,14 @@ public class MysterySetting : MainObjBase
         // A card counts as playable only with save data for this slot and the mediator's
         // permission; otherwise everything is hidden without touching the save flags' meaning.
         bool bPlayable = (envData_ != null && mediator.isPlayable(mysteryID_));  // 解禁済みかどうか
-        bool tmpIsAppear = true;
+        bool appear = true;
         isNewAppear_ = false;
         // A playable case that has not appeared yet shows only once every case in
         // TermsClearMysters is solved, and that first showing is reported as new.
         if (bPlayable && !envData_.IsAppear)
         {
-            tmpIsAppear = isCompleteTermsClearMysterys(mediator, slot);
-            if (tmpIsAppear) { isNewAppear_ = true; }   // 今回出現したmysteryリスト
+            appear = isCompleteTermsClearMysterys(mediator, slot);
+            if (appear) { isNewAppear_ = true; }   // 今回出現したmysteryリスト
         }
 
         // 解除条件が外されていたらアプリ起動時に解除 + 表示
@@ -177,7 +177,7 @@ public class MysterySetting : MainObjBase
         }
         else
         {   // 表示状態へ
-            setAppear(tmpIsAppear, true);
+            setAppear(appear, true);
             setPlaying(envData_.IsPlaying, false);
             setSolution(envData_.IsClear, false);
 

@@ -167,8 +167,8 @@ public class QuestionSetting : MainObjBase {
 			// name without a number there makes int.Parse throw.
 			int idx = name.LastIndexOf("_");
 			string part_num = name.Substring(idx+2);
-			int temp = int.Parse( part_num );
-			if( temp >= 3 )
+			int partNo = int.Parse( part_num );
+			if( partNo >= 3 )
 			{
 				mysteryAnimeName_ = "lower";
 			}
@@ -415,21 +415,21 @@ public class QuestionSetting : MainObjBase {
 			TextAsset outTextAsset = null;
 			Material outMaterial = null;
 			
-			int magID = MsgIDConv.getQuestionMsgID(name);
+			int msgID = MsgIDConv.getQuestionMsgID(name);
 			string msg = string.Empty;
 			int lv = getLevel();
 			int add = lv*100;
-			magID += add;
+			msgID += add;
 			
 			for( int i=0; i<spriteTexts_.Length; ++i )
 			{
 				if( i == 0 ) // Text
 				{
-					msg = MessageResource.Instance.getMessage( magID, ref outTextAsset, ref outMaterial );
+					msg = MessageResource.Instance.getMessage( msgID, ref outTextAsset, ref outMaterial );
 				}
 				else // clear_text
 				{
-	                msg = MessageResource.Instance.getMessage( magID + 10, ref outTextAsset, ref outMaterial );
+	                msg = MessageResource.Instance.getMessage( msgID + 10, ref outTextAsset, ref outMaterial );
 	                // The clear text gets its own copy of the font material so changes to it do
 	                // not affect the shared one.
 	                Material m = Instantiate(outMaterial) as Material;

@@ -75,12 +75,12 @@ public class SaveDataMediator : MonoBehaviour
 			
 			bool isClear = false;
 			if(PlayerPrefs.HasKey(SaveDataStrings.verName)){
-				int tmp = PlayerPrefs.GetInt( SaveDataStrings.verName );
+				int savedVersion = PlayerPrefs.GetInt( SaveDataStrings.verName );
 				
-				Debug.Log("SaveVersion = " + tmp);
+				Debug.Log("SaveVersion = " + savedVersion);
 				
-				if(Version!=tmp){
-					Debug.LogWarning("Clear SaveData !!!! VerUp -> " + tmp + " to " + Version);
+				if(Version!=savedVersion){
+					Debug.LogWarning("Clear SaveData !!!! VerUp -> " + savedVersion + " to " + Version);
 					isClear = true;
 				}
 			} else {
@@ -451,9 +451,9 @@ public class SaveDataMediator : MonoBehaviour
 			}
 
 
-			eCountPlayTimestate old_stateM = countPlayTiemState;
+			eCountPlayTimestate oldState = countPlayTiemState;
 			savePlayTime();
-			if(old_stateM == eCountPlayTimestate.Counting){
+			if(oldState == eCountPlayTimestate.Counting){
 				Debug.Log("PlayTime is Pause ");
 				countPlayTiemState = eCountPlayTimestate.Pausing;
 			}
@@ -473,11 +473,11 @@ public class SaveDataMediator : MonoBehaviour
 	
 	public bool isReleaseVersionUp()
 	{
-		int relase_version = getLocalReleaseVersion();
+		int localVersion = getLocalReleaseVersion();
 		
-		if(ReleaseVersion > relase_version){
+		if(ReleaseVersion > localVersion){
 			return true;
-		} else if(ReleaseVersion < relase_version){
+		} else if(ReleaseVersion < localVersion){
 			Debug.LogWarning("ReleaseVersion is Down Numeric!!! Please ReleaseVersion is Up Setting " );
 			return false;
 		}

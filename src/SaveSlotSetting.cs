@@ -89,10 +89,10 @@ public class SaveSlotSetting : EventItemBase
         UIButton btn = transform.GetChild(i).GetComponent<UIButton>();
         if(btn && btn.name.Contains("complete_icon"))
         {
-          int SubStrNum = "complete_icon".Length;
+          int prefixLen = "complete_icon".Length;
           // The two characters after "complete_icon" must be digits; they give the icon's number,
           // which is also the key passed to getCompleteInfo.
-          int number = int.Parse(btn.name.Substring(SubStrNum, 2));
+          int number = int.Parse(btn.name.Substring(prefixLen, 2));
           CompleteIcons[number] = btn;
         }
       }
@@ -191,35 +191,35 @@ public class SaveSlotSetting : EventItemBase
 
         // The Date text field must already have a font, because setMessage(string) does not set
         // one.
-        SaveDateData setDate= saveData_.getGameData(SlotNo).getDateData();
-        setMessage(eTextType.Date ,  "[#000000]" + setDate.getYear() +"/"
-                                  + setDate.getMonth() +"/"
-                                  + setDate.getDay()  );
+        SaveDateData date= saveData_.getGameData(SlotNo).getDateData();
+        setMessage(eTextType.Date ,  "[#000000]" + date.getYear() +"/"
+                                  + date.getMonth() +"/"
+                                  + date.getDay()  );
   
       // Message 7207 is placed between hours and minutes in both the time and the play time.
-      string toji = msgRes_.getMessage(7207, ref use_font, ref use_mat);
-      setMessage(eTextType.Time, "[#000000]" + setDate.getHour() +toji+ setDate.getMinute());
+      string hourSeparator = msgRes_.getMessage(7207, ref use_font, ref use_mat);
+      setMessage(eTextType.Time, "[#000000]" + date.getHour() +hourSeparator+ date.getMinute());
 
       DataIcon.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
 
       string playTimeMsg = msgRes_.getMessage(PlayTimeMsgID, ref use_font, ref use_mat);
       setMessage(eTextType.PlayTimeWord, playTimeMsg);
 
-      SavePlayTime setTime = saveData_.getGameData(SlotNo).getPlayTime();
-      int setHour = setTime.getHour();
-      int setMin  = setTime.getMinute(); 
+      SavePlayTime playTime = saveData_.getGameData(SlotNo).getPlayTime();
+      int hour = playTime.getHour();
+      int min  = playTime.getMinute(); 
       // Play time is capped for the three-digit display; e.g. 1234h05 is shown as 999h59.
-      if(setHour >= 1000)
+      if(hour >= 1000)
       { 
-        setHour = 999;
-        setMin  = 59; 
+        hour = 999;
+        min  = 59; 
       } 
-      setMessage(eTextType.PlayTime, "[#000000]" + setHour.ToString("D3") + toji + setMin.ToString("D2"));
+      setMessage(eTextType.PlayTime, "[#000000]" + hour.ToString("D3") + hourSeparator + min.ToString("D2"));
 
       #region クリア状態取得
 
-      // check holds only cleared mysteries; a key that is missing counts as not cleared.
-      Dictionary<int,bool>  check = new Dictionary<int,bool>();
+      // Holds only cleared mysteries; a key that is missing counts as not cleared.
+      Dictionary<int,bool>  cleared = new Dictionary<int,bool>();
       int clear_cnt = 0;
       List<int> mysteriesKeys = new List<int>();
 
@@ -228,7 +228,7 @@ public class SaveSlotSetting : EventItemBase
       {
         if(saveData_.getMysteryEnvData(key, SlotNo).IsClear)
         {
-          check[key] = true;
+          cleared[key] = true;
           clear_cnt++;
         }
 
@@ -246,26 +246,26 @@ public class SaveSlotSetting : EventItemBase
       #endregion
       
       #region　コンプリートアイコン状況
-      foreach(int addr in CompleteIcons.Keys)
+      foreach(int iconNo in CompleteIcons.Keys)
       {
         bool isCleared = true;
 
         // An icon number with no CompleteInfo is skipped with a warning and keeps its previous
         // state.
-        CompleteInfo ele = glo_.getCompleteInfo(addr);
-        if(ele == null)
+        CompleteInfo info = glo_.getCompleteInfo(iconNo);
+        if(info == null)
         {
-          Debug.LogWarning("Invalid Value Number !! [" + CompleteIcons[addr].name + "]");
+          Debug.LogWarning("Invalid Value Number !! [" + CompleteIcons[iconNo].name + "]");
           continue;
         }
 
         // An icon turns active only when every mystery in its group is cleared; an empty group
         // counts as complete.
-        foreach(int mystery in ele.MysteryIDs)
+        foreach(int mystery in info.MysteryIDs)
         {
-          if(check.ContainsKey(mystery))
+          if(cleared.ContainsKey(mystery))
           {
-            if(check[mystery]==false)
+            if(!cleared[mystery])
             {
               isCleared = false;
               break;
@@ -279,14 +279,14 @@ public class SaveSlotSetting : EventItemBase
         }
 
         // この時までにコンプリートアイコン郡自体は見えるようにしない方が良いな、最初のセーブデータ読み出し時に登らなくなる
-        CompleteIcons[addr].gameObject.SetActiveRecursively(true);
+        CompleteIcons[iconNo].gameObject.SetActiveRecursively(true);
         if(isCleared)
         {
-          CompleteIcons[addr].SetControlState(UIButton.CONTROL_STATE.ACTIVE);
+          CompleteIcons[iconNo].SetControlState(UIButton.CONTROL_STATE.ACTIVE);
         }
         else
         {
-          CompleteIcons[addr].SetControlState(UIButton.CONTROL_STATE.DISABLED);
+          CompleteIcons[iconNo].SetControlState(UIButton.CONTROL_STATE.DISABLED);
         }
       }
 

@@ -247,22 +247,22 @@ public class Scene {
 	/// <summary>
 	/// The reverse of getMainState; both switches must be changed together when a state is added.
 	/// </summary>
-	public static eMainScenes getMainScene(eMainState scene)
+	public static eMainScenes getMainScene(eMainState state)
 	{
-		eMainScenes state = eMainScenes.Invalid;
-		switch(scene){
-		case eMainState.Prolougue:			state = eMainScenes.Prolougue;			break;
-		case eMainState.Question:			state = eMainScenes.Question;			break;
-		case eMainState.Outline:			state = eMainScenes.Outline;			break;
-		case eMainState.Info:				state = eMainScenes.Info;				break;
-		case eMainState.Spot:				state = eMainScenes.Spot;				break;
-		case eMainState.Battle:				state = eMainScenes.Battle;				break;
-        case eMainState.Prolougue2:         state = eMainScenes.Prolougue2;         break;
+		eMainScenes scene = eMainScenes.Invalid;
+		switch(state){
+		case eMainState.Prolougue:			scene = eMainScenes.Prolougue;			break;
+		case eMainState.Question:			scene = eMainScenes.Question;			break;
+		case eMainState.Outline:			scene = eMainScenes.Outline;			break;
+		case eMainState.Info:				scene = eMainScenes.Info;				break;
+		case eMainState.Spot:				scene = eMainScenes.Spot;				break;
+		case eMainState.Battle:				scene = eMainScenes.Battle;				break;
+        case eMainState.Prolougue2:         scene = eMainScenes.Prolougue2;         break;
 		default:
-			Debug.LogError("Invalid Value !!" + scene);
+			Debug.LogError("Invalid Value !!" + state);
 			break;
 		}
-		return state;
+		return scene;
 	}
     /// <summary>
     /// Runs before the first use of any static member, so the dictionaries are filled before any
