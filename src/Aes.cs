@@ -36,7 +36,7 @@ public class Aes
 		var aes = createAes();
 		
 	    var iv = aes.IV;
-	    var inStream = new System.IO.MemoryStream(bytes);
+	    var inStream = new MemoryStream(bytes);
 	    
 	    // The first 16 bytes are taken as the IV and the rest is decrypted; input shorter than a
 	    // block cannot decrypt.

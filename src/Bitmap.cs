@@ -91,12 +91,11 @@ public class Bitmap {
 
         if (en)
         {
-            // The bit was already range-checked, so the 0x1f mask never changes it here.
-            bitmap_ |= (1 << ((int)(bit & 0x1f)));
+            bitmap_ |= (1 << bit);
         }
         else
         {
-            bitmap_ &= ~(1 << ((int)(bit & 0x1f)));
+            bitmap_ &= ~(1 << bit);
         }
     }
 
@@ -116,7 +115,7 @@ public class Bitmap {
             if (getFlg(bit + i)) {
                 // Bit i of the field lands at bit i of the result; e.g. flags 5 and 7 set, bit 5,
                 // useBit 3 gives 1 + 4 = 5.
-                val += (1 << ((int)(i & 0x1f)));
+                val += (1 << i);
             }
         }
         return val;
@@ -148,7 +147,7 @@ public class Bitmap {
             {
                 // Writes the lowest useBit bits of val, least significant first; e.g. val 6 into
                 // bit 8 with useBit 3 sets flags 9 and 10. Bits of val above useBit are dropped.
-                setFlg(bit + i, val % 2 == 0 ? false : true);
+                setFlg(bit + i, val % 2 != 0);
                 val = val / 2;
                 // With a negative val, C# remainder and division keep the value non-positive, so
                 // only the odd/even test of the low bits applies.

@@ -47,12 +47,12 @@ public class DebugMenuPayment : DebugMenuBase {
 	public override void	execute()
 	{	
 		//payment rection
-		if( this.bLoading_ == true ) {
+		if( bLoading_ == true ) {
 			// Loading ends only after both the payment and restore flows report idle, then draw
 			// shows "Requesting" for 10 more frames.
 			if( EventStartRestore.isRestore() == false && EventStartPayment.isPayment() == false )
 			{
-	        	this.bLoading_ = false;
+	        	bLoading_ = false;
 				Wait = 10;
 	   		}
 		}

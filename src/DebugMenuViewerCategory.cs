@@ -114,8 +114,7 @@ public class DebugMenuViewerCategory : DebugMenuBase
 		int mid = MysteryIDConverter.Instance.getFileID(info.MysteryID) + 1;
 		// Example: file ID 2, category 3, index 7 gives 3*100000 + 1500 + 7 = 301507. IDs stay
 		// distinct only while index < 500 and category < 200.
-		int ret = mid * (100000) + info.Category * 500 + index;
-		return ret;
+		return mid * 100000 + info.Category * 500 + index;
 	}
 	
 	public	void	setDirectory(DebugEventViewer.DirectoryCategory directory)
@@ -140,8 +139,7 @@ public class DebugMenuViewerCategory : DebugMenuBase
 
 	private void playEvent(string eventName)
 	{
-		DebugEventViewer.EventInfo info;
-		info = DebugEventViewer.getEventInfo(eventName);
+		DebugEventViewer.EventInfo info = DebugEventViewer.getEventInfo(eventName);
 		// The viewer flag and menu teardown happen before the scene change.
 		DebugEventViewer.IsPlayEventViewer = true;
 		DebugMenuFactory.Instance.destroyDebugMenu();

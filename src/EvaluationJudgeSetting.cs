@@ -90,7 +90,7 @@ public class EvaluationJudgeSetting : MonoBehaviour
         yield return null;
       }
       SaveMysteryDataSetter setter =
-        UnityEngine.Object.FindObjectOfType(typeof(SaveMysteryDataSetter)) as SaveMysteryDataSetter;
+        FindObjectOfType(typeof(SaveMysteryDataSetter)) as SaveMysteryDataSetter;
       while(!setter.isSetup())
       {
         yield return null;

@@ -53,7 +53,7 @@ public class EventChangeButton : EventChangeButtonBase
             // 設定のColorで上書き
             float duration = OriginarlFade.getFadeTime();
             // Colour only: the current alpha is kept so the fade carries on from where it is.
-            Fade.setColor(new Color(this.FadeColor.r, this.FadeColor.g, this.FadeColor.b, Fade.getColor().a));
+            Fade.setColor(new Color(FadeColor.r, FadeColor.g, FadeColor.b, Fade.getColor().a));
             yield return EventPlayer.Instance.StartCoroutine(Fade.startFadeOut(duration));
 
             // Fadeが真っ暗になったらMaskも実行

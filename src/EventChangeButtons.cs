@@ -36,7 +36,7 @@ public class EventChangeButtons : EventChangeButtonBase
         if (IsFade)
         {
             // Only the colour changes; the current alpha is kept for the fade.
-            Fade.setColor(new Color(this.FadeColor.r, this.FadeColor.g, this.FadeColor.b, Fade.getColor().a));
+            Fade.setColor(new Color(FadeColor.r, FadeColor.g, FadeColor.b, Fade.getColor().a));
             // 設定のColorで上書き
             yield return EventPlayer.Instance.StartCoroutine(Fade.startFadeOut(0.5f));
 

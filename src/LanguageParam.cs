@@ -75,8 +75,7 @@ public class LanguageParam
 	 */
 	public static string getCurrentLanguageName()
 	{
-		eLanguage lang = getCurrentLanguage();
-		return getLanguageName(lang);
+		return getLanguageName(getCurrentLanguage());
 	}
 
 	/*----------------------------------------------------*/

@@ -60,11 +60,10 @@ public class MysterySetting : MainObjBase
     {
         pleaseWait();
 
-        string searched;
         // The mystery ID comes from the last three characters of the object name, minus one, so a
         // name ending in "001" gives ID 0; a name shorter than three characters or not ending in
         // digits throws here.
-        searched = gameObject.name;
+        string searched = gameObject.name;
         searched = searched.Substring(searched.Length - 3, 3);
         mysteryID_ = int.Parse(searched) - 1;
 
@@ -188,7 +187,7 @@ public class MysterySetting : MainObjBase
             }
 
             // 解決済みアイコンは、ランキング表示アニメが挟み込まれる可能性があるので遅延させる
-            setShowSolutionObj((envData_.IsClear && !envData_.IsNewClear) ? true : false);
+            setShowSolutionObj(envData_.IsClear && !envData_.IsNewClear);
             showLockObj(!bUnLock_);
         }
         // playingObj_, newIcon_ and the title are assumed to exist; a missing child makes these
@@ -275,8 +274,7 @@ public class MysterySetting : MainObjBase
             }
 
             // 解決アイコン表示
-            bool isShow;
-            isShow = (envData_.IsClear && !envData_.IsNewClear) ? true : false;
+            bool isShow = envData_.IsClear && !envData_.IsNewClear;
             if (isShow != solutionObj_.gameObject.active)
             {
                 setShowSolutionObj(isShow);

@@ -48,8 +48,6 @@ public class PlatForm
 	public static eAspectRate getDeviceRate()
 	{
         // Every device reports 3:2; the 4:3 and 16:9 entries are never returned here.
-        eAspectRate rate = eAspectRate.Rate_3_2;
-
-        return rate;
+        return eAspectRate.Rate_3_2;
 	}
 }

@@ -178,7 +178,7 @@ public class QuestionSetting : MainObjBase {
 			}
 		}
 		
-		Transform[] trans = base.GetComponentsInChildren<Transform>(true);
+		Transform[] trans = GetComponentsInChildren<Transform>(true);
 		foreach( var tran in trans )
 		{
 			// Checks run in order, so "touch_icon" must be tested before the plain "touch" match
@@ -267,7 +267,7 @@ public class QuestionSetting : MainObjBase {
 	{
 		saveData_ =  SaveDataMediator.Instance;
 		
-		UIButton[] btns = base.GetComponentsInChildren<UIButton>(true);
+		UIButton[] btns = GetComponentsInChildren<UIButton>(true);
 		foreach( var btn in btns )
 		{
 			btn.SetValueChangedDelegate(EventPlayer.Instance.callTouchEvent);
@@ -301,19 +301,17 @@ public class QuestionSetting : MainObjBase {
 		
 		if( type_ == Type.Normal )
 		{
-			SpriteText[] texts = base.GetComponentsInChildren<SpriteText>(true);
+			SpriteText[] texts = GetComponentsInChildren<SpriteText>(true);
 			
 			foreach( var text in texts )
 			{
 				if( text.name.Contains("mystery_text") )
 				{
-					int idx = (int)TextType.Text;					
-					spriteTexts_[idx] = text;
+					spriteTexts_[(int)TextType.Text] = text;
 				}
 				else if( text.name.Contains("clear_text"))
 				{
-					int idx = (int)TextType.ClearText;
-					spriteTexts_[idx] = text;
+					spriteTexts_[(int)TextType.ClearText] = text;
 				}
 			}
 			
@@ -417,9 +415,7 @@ public class QuestionSetting : MainObjBase {
 			
 			int msgID = MsgIDConv.getQuestionMsgID(name);
 			string msg = string.Empty;
-			int lv = getLevel();
-			int add = lv*100;
-			msgID += add;
+			msgID += getLevel()*100;
 			
 			for( int i=0; i<spriteTexts_.Length; ++i )
 			{
@@ -432,8 +428,7 @@ public class QuestionSetting : MainObjBase {
 	                msg = MessageResource.Instance.getMessage( msgID + 10, ref outTextAsset, ref outMaterial );
 	                // The clear text gets its own copy of the font material so changes to it do
 	                // not affect the shared one.
-	                Material m = Instantiate(outMaterial) as Material;
-	                outMaterial = m;
+	                outMaterial = Instantiate(outMaterial) as Material;
 				}
 
                 spriteTexts_[i].SetFont(outTextAsset, outMaterial);

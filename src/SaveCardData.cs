@@ -138,8 +138,7 @@ public class SaveCardData
 		for(int i=0; i<(int)eCardTextType.Max; i++){
 			int bit = (int)eBit.TextLv + i * LevelUseBit; 
 			
-			int val = getValue(bit, LevelUseBit);
-			Levels[i] = val;
+			Levels[i] = getValue(bit, LevelUseBit);
 		}
 	}
 	
@@ -187,7 +186,7 @@ public class SaveCardData
 		if(val!=0){
 			int cnt = 0;
 			while(val>0){
-				setFlg(bit+cnt, (val%2)==0 ? false : true);
+				setFlg(bit+cnt, (val%2)!=0);
 				val /= 2;
 				cnt ++;
 				if(cnt == useBit){

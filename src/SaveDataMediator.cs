@@ -359,8 +359,7 @@ public class SaveDataMediator : MonoBehaviour
 	
 	public SaveMysteryEnvData getCurrentMysteryEnvData()
 	{
-		int sel_slot = getSelectSaveSlot();
-		return saveSlots_[sel_slot].getMysteryEnvData( getCurrentSelectMysteryID() );
+		return saveSlots_[ getSelectSaveSlot() ].getMysteryEnvData( getCurrentSelectMysteryID() );
 	}
 	
 	public SaveGameData getGameData(int slot)

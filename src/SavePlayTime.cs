@@ -23,7 +23,7 @@ public class SavePlayTime
 	/// <summary>
 	/// Adds a span with carries: 50 s stored plus 20 s gives 1 min 10 s.
 	/// </summary>
-	public void save(System.TimeSpan ts, int slot)
+	public void save(TimeSpan ts, int slot)
 	{
 		// Minutes and Seconds are already under 60; whole days in the span are not added.
 		int minute = ts.Minutes % 60;

@@ -90,7 +90,7 @@ public class SliderVolume : SliderBase
                     // slider's own collider counts.
                     if (Physics.Raycast(worldRay, out hit, 300.0f, 1 << LayerMask.NameToLayer("2D")))
                     {
-                        if (hit.collider == this.collider)
+                        if (hit.collider == collider)
                         {
                             Vector3 touchPos = worldRay.GetPoint(300);
 
