@@ -145,12 +145,12 @@ public class CreditSetting : MonoBehaviour
     setButtonDelegate(true);
 
     // 透過処理
-    yield return EventPlayer.Instance.StartCoroutine(Fade.startFadeOut(0.5f));
+    yield return EventPlayer.Instance.StartCoroutine(Fade.startFadeOut(FadeParam.Default_FadeDurationTime));
     // The page swap sits between fade-out and fade-in, so the swap is never visible.
     pageDic_[nowPage_].SetActiveRecursively(false);
     nowPage_++;
     pageDic_[nowPage_].SetActiveRecursively(true);
-    yield return EventPlayer.Instance.StartCoroutine(Fade.startFadeIn(0.5f));
+    yield return EventPlayer.Instance.StartCoroutine(Fade.startFadeIn(FadeParam.Default_FadeDurationTime));
 
     // ボタンの追加
     setButtonDelegate(false);

@@ -239,7 +239,7 @@ public class DebugEventViewer : MonoBehaviour
 	{
 		//いきなりイベントメインシーンをセットするとおかしいことになるので
 		//フェードイン開始
-		yield return EventPlayer.Instance.StartCoroutine( Fade.startFadeIn(0.5f) );
+		yield return EventPlayer.Instance.StartCoroutine( Fade.startFadeIn(FadeParam.Default_FadeDurationTime) );
 
 		//戻り時にタイトルへ
 		if( currentItem_.IsAutoReturn )
@@ -317,7 +317,7 @@ public class DebugEventViewer : MonoBehaviour
 		{	//消える前に真っ暗にしておく
 			// Black at zero alpha, so the fade-out darkens to black from a clear screen.
 			Fade.setColor( new Color( 0.0f , 0.0f , 0.0f , 0.0f ) );
-			yield return EventPlayer.Instance.StartCoroutine( Fade.startFadeOut(0.5f) );
+			yield return EventPlayer.Instance.StartCoroutine( Fade.startFadeOut(FadeParam.Default_FadeDurationTime) );
 		}
 		string next_scene = Scene.getSceneName(scene);
 		if( SideBanner.Instance )

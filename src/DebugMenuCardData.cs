@@ -62,7 +62,7 @@ public class DebugMenuCardData : DebugMenuBase
 		varyBool ( (int)eItem.Owning , ref cardData_.IsOwning );
 		// Rows TextLv through CategoryLv map to eCardTextType 0 through 4, so the eItem order must
 		// follow the enum order used in draw.
-		for( int i = 0 ; i < 5 ; ++i )
+		for( int i = 0 ; i < (int)eCardTextType.Max ; ++i )
 		{
 			eCardTextType type = (eCardTextType)i;
 			int val = cardData_.getLv( type );

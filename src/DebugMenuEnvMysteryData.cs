@@ -44,9 +44,9 @@ public class DebugMenuEnvMysteryData : DebugMenuBase
 	public override void execute()
 	{
         int work_select_id = selectID;
-        // Row 0 is eItem.MysteryID. The ID is clamped to 0 through 200, and the file number is
+        // The ID is clamped to 0 through 200, and the file number is
         // refreshed to match.
-        if ((converter) && varyInt(0, ref work_select_id, 1, 0, 200))
+        if ((converter) && varyInt((int)eItem.MysteryID, ref work_select_id, 1, 0, 200))
         {
             selectID = work_select_id;
             fileNo = converter.getFileID(selectID);

@@ -52,7 +52,7 @@ public class DebugMenuGame : DebugMenuBase {
 			}
 			if( isPressCenterButton( (int)eItem.TimeScaleMax ) )
 			{
-				Time.timeScale = 99.99999f;
+				Time.timeScale = timeScaleMax;
 			}
 			if( isPressCenterButton( (int)eItem.TimeScaleDefault ) )
 			{

@@ -55,7 +55,7 @@ public class DebugMenuMainCard : DebugMenuBase {
 		}
 
 		// 全テキストのレベルを変更する
-		for( int i = 0; i < 5; ++i )
+		for( int i = 0; i < (int)eCardTextType.Max; ++i )
 		{
 			eCardTextType type = (eCardTextType)i;
 			int changeLvValue = card_.getLv(type);

@@ -57,8 +57,8 @@ public class DebugMenuPayment : DebugMenuBase {
 	   		}
 		}
 
-		// Row 0 is the free text field for a product ID typed by hand.
-		varyString(0, ref productID_);
+		// The free text field for a product ID typed by hand.
+		varyString((int)eItem.FreeProductID, ref productID_);
 
 		// Only one of these actions runs per frame, in this order of priority.
 		if ( isPressCenterButton((int)eItem.FreeBuy) )

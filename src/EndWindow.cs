@@ -32,7 +32,7 @@ public Vector3 BlockPos = new Vector3(0, 0f, -192f);
   //!<移動前のブロックの位置。
   private Vector3 prevBlockPos_ = new Vector3(0f, 0f, 0f);
   //!<クリックイベントスタック
-  private EventAutoPlayStack[] stackEvents_ = new EventAutoPlayStack[2];
+  private EventAutoPlayStack[] stackEvents_ = new EventAutoPlayStack[(int)eBtnType.Max];
 
   /**
    * <summary>インスタンスを返す</summary>
@@ -103,13 +103,12 @@ public Vector3 BlockPos = new Vector3(0, 0f, -192f);
         case "yes":
           yesBtn_ = trans.GetComponent<UIButton>();
           yesBtn_.SetValueChangedDelegate(endWindowButtons);
-          // stackEvents_ index 0 is yes and 1 is no, matching eBtnType.Yes and eBtnType.No.
-          stackEvents_[0] = trans.GetComponent<EventAutoPlayStack>();
+          stackEvents_[(int)eBtnType.Yes] = trans.GetComponent<EventAutoPlayStack>();
           break;
         case "no":
           noBtn_ = trans.GetComponent<UIButton>();
           noBtn_.SetValueChangedDelegate(endWindowButtons);
-          stackEvents_[1] = trans.GetComponent<EventAutoPlayStack>();
+          stackEvents_[(int)eBtnType.No] = trans.GetComponent<EventAutoPlayStack>();
           break;
         case "belt":
           sheetObj_ = trans.gameObject;
@@ -216,8 +215,7 @@ public Vector3 BlockPos = new Vector3(0, 0f, -192f);
 
   public void clearEvent()
   {
-    // Fixed at two for the yes and no stacks.
-    for(int i=0; i < 2; ++i)
+    for(int i=0; i < (int)eBtnType.Max; ++i)
     {
       stackEvents_[i].clear();
     }
@@ -226,8 +224,8 @@ public Vector3 BlockPos = new Vector3(0, 0f, -192f);
   public void setEvent(GameObject[] yesEvents, GameObject[] noEvents)
   {
     clearEvent();
-    stackEvents_[0].pushEvents(yesEvents);
-    stackEvents_[1].pushEvents(noEvents);
+    stackEvents_[(int)eBtnType.Yes].pushEvents(yesEvents);
+    stackEvents_[(int)eBtnType.No].pushEvents(noEvents);
   }
 
   public void setEvent(eBtnType type, GameObject[] events)
@@ -289,11 +287,11 @@ public Vector3 BlockPos = new Vector3(0, 0f, -192f);
    */
   public bool isPlayingStackEvent()
   {
-    if(stackEvents_[0].isPlayingEvent())
+    if(stackEvents_[(int)eBtnType.Yes].isPlayingEvent())
     {
       return true;
     }
-    if(stackEvents_[1].isPlayingEvent()) 
+    if(stackEvents_[(int)eBtnType.No].isPlayingEvent()) 
     {
       return true;
     }

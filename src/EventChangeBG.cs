@@ -9,13 +9,13 @@ using System.Collections;
 public class OriginarFadeParam
 {
     public bool UseThisFadeTime = false;
-    public float FadeTime = 0.5f;
+    public float FadeTime = FadeParam.Default_FadeDurationTime;
 
     //============================
 
     public float getFadeTime()
     {
-        return UseThisFadeTime ? FadeTime : 0.5f;
+        return UseThisFadeTime ? FadeTime : FadeParam.Default_FadeDurationTime;
     }
 }
 

@@ -38,7 +38,7 @@ public class EventChangeButtons : EventChangeButtonBase
             // Only the colour changes; the current alpha is kept for the fade.
             Fade.setColor(new Color(FadeColor.r, FadeColor.g, FadeColor.b, Fade.getColor().a));
             // 設定のColorで上書き
-            yield return EventPlayer.Instance.StartCoroutine(Fade.startFadeOut(0.5f));
+            yield return EventPlayer.Instance.StartCoroutine(Fade.startFadeOut(FadeParam.Default_FadeDurationTime));
 
             // Behind the fade, show runs before hide; without the fade the order is reversed so
             // both groups are never usable together.
@@ -79,7 +79,7 @@ public class EventChangeButtons : EventChangeButtonBase
                 }
             }
 
-            yield return EventPlayer.Instance.StartCoroutine(Fade.startFadeIn(0.5f));
+            yield return EventPlayer.Instance.StartCoroutine(Fade.startFadeIn(FadeParam.Default_FadeDurationTime));
         }
         else
         {

@@ -38,7 +38,7 @@ public class EventChangeScene : EventItemBase
         // Only the colour changes; the current alpha is kept.
         Fade.setColor(new Color(FadeColor.r, FadeColor.g, FadeColor.b, Fade.getColor().a));
         // 設定のColorで上書き
-        yield return EventPlayer.Instance.StartCoroutine(Fade.startFadeOut(0.5f));
+        yield return EventPlayer.Instance.StartCoroutine(Fade.startFadeOut(FadeParam.Default_FadeDurationTime));
 
         if (isStopBGM)
         {

@@ -8,9 +8,9 @@ using System.Collections;
 [System.Serializable]
 public class FlashConfig
 {
-    public float inTime = 0.5f;
-    public float waitTime = 0.5f;
-    public float outTime = 0.2f;
+    public float inTime = FlashParam.Default_FlashInTime;
+    public float waitTime = FlashParam.Default_FlashWaitTime;
+    public float outTime = FlashParam.Default_FlashOutTime;
     public Color color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 
     public SESetting SE = new SESetting();

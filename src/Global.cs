@@ -61,7 +61,7 @@ public class Global : MonoBehaviour
 		{
 			return null;
 		}
-		if(index >= 32)
+		if(index >= Bitmap.BIT_NUM)
 		{
 			return null;
 		}

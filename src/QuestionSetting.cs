@@ -419,7 +419,7 @@ public class QuestionSetting : MainObjBase {
 			
 			for( int i=0; i<spriteTexts_.Length; ++i )
 			{
-				if( i == 0 ) // Text
+				if( i == (int)TextType.Text )
 				{
 					msg = MessageResource.Instance.getMessage( msgID, ref outTextAsset, ref outMaterial );
 				}

@@ -26,7 +26,7 @@ public class RenderBG : MonoBehaviour {
     public Camera perspectiveCamera = null;
     public Camera OrthoCamera = null;
     public GameObject RenderPlane = null;
-    public RenderLayer[] Layers = new RenderLayer[3];
+    public RenderLayer[] Layers = new RenderLayer[(int)RenderLayer.eLayer.Num];
 
     /// <summary>
     /// Keeps the first instance across scene loads; later copies destroy themselves.

@@ -89,13 +89,13 @@ public class SaveCardData
 		IsOwning = flg;
 		
 		// Changes go only to tmpBitmap_; nothing reaches PlayerPrefs until updateSaveData.
-		setFlg(0, IsOwning);
+		setFlg((int)eBit.Owning, IsOwning);
 	}
 	public void setGorgeousSheet(bool flg)
 	{
 		IsGorgeousSheet = flg;
 		
-		setFlg(1, IsGorgeousSheet);
+		setFlg((int)eBit.GorgeousSheet, IsGorgeousSheet);
 	}
 
 	/// <summary>
@@ -132,8 +132,8 @@ public class SaveCardData
 	
 	void update()
 	{
-		IsOwning 	 = getFlg(0);
-		IsGorgeousSheet	 = getFlg(1);
+		IsOwning 	 = getFlg((int)eBit.Owning);
+		IsGorgeousSheet	 = getFlg((int)eBit.GorgeousSheet);
 		
 		for(int i=0; i<(int)eCardTextType.Max; i++){
 			int bit = (int)eBit.TextLv + i * LevelUseBit; 

@@ -233,7 +233,7 @@ public class SaveDataMediator : MonoBehaviour
 			}
 		}
 
-		for(int i=0; i<32; i++){
+		for(int i=0; i<Bitmap.BIT_NUM; i++){
 			if(SystemData.getPaymentData().isBuy(i)){
 				foreach(int id in global.getPaymentInfo(i).PlayableMysteryIDs){
 					if(mystery_id == id){
@@ -427,7 +427,7 @@ public class SaveDataMediator : MonoBehaviour
 				saveSlots_[i].createEnvData(id);
 			}
 
-			for(int j=0; j<32; j++){
+			for(int j=0; j<Bitmap.BIT_NUM; j++){
 				if(SystemData.getPaymentData().isBuy(j)){
 					foreach(int id in global.getPaymentInfo(j).PlayableMysteryIDs){
 						saveSlots_[i].createEnvData( id );

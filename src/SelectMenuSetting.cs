@@ -27,9 +27,9 @@ public class SelectMenuSetting : MainObjBase
     {
         // Children are bound by fixed names in eItem order; a missing one is logged but
         // GetComponent on it still throws.
-        tmpFindForms_[0] = transform.FindChild("select_menu_02");
-        tmpFindForms_[1] = transform.FindChild("select_menu_03");
-        tmpFindForms_[2] = transform.FindChild("select_menu_04");
+        tmpFindForms_[(int)eItem.Start] = transform.FindChild("select_menu_02");
+        tmpFindForms_[(int)eItem.Continue] = transform.FindChild("select_menu_03");
+        tmpFindForms_[(int)eItem.Chancel] = transform.FindChild("select_menu_04");
         for (int i = 0; i < (int)eItem.Max; i++)
         {
             if (tmpFindForms_[i] == null)
